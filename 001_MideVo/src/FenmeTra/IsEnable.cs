@@ -1,0 +1,22 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace FenmeTra
+{
+	/// <summary>
+	/// 有効・無効
+	/// </summary>
+	public enum IsEnable
+	{
+		/// <summary>
+		/// 無効
+		/// </summary>
+		[Display(Name = "無効")]
+		Disable = 0,
+
+		/// <summary>
+		/// 有効
+		/// </summary>
+		[Display(Name = "有効")]
+		Enable = 1
+	}
+}

@@ -1,0 +1,22 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace FenmeTra
+{
+	/// <summary>
+	/// ポップアップ画面で選択されている公開対象
+	/// </summary>
+	public enum MethodSelectedItemForPopUp
+	{
+		/// <summary>
+		/// 会員全員に公開(プッシュ通知しない)
+		/// </summary>
+		[Display(Name = "全員に公開(プッシュなし)")]
+		AllMembersWithoutPush = 1,
+
+		/// <summary>
+		/// 公開先を絞る(プッシュ通知しない)
+		/// </summary>
+		[Display(Name = "条件指定で公開(プッシュなし)")]
+		MembersMeetConditionsWithoutPush = 4,
+	}
+}

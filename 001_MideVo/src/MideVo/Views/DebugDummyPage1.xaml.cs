@@ -1,0 +1,16 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace MideVo.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DebugDummyPage1 : ContentPage
+    {
+        public DebugDummyPage1()
+        {
+            InitializeComponent();
+            // The bar must show for the XAML back button and bound Title.
+            NavigationPage.SetHasNavigationBar(this, true);
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using MideVo.Views.Controls;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace MideVo.Views
+{
+    public partial class ServiceAddPage : ContentPage
+    {
+        private int AnimationWidth = 240;
+
+        public ServiceAddPage()
+        {
+            InitializeComponent();
+
+            if(Device.RuntimePlatform == Device.Android)
+            {
+                NavigationPage.SetHasNavigationBar(this, false);
+            }
+
+            // Start the marker at the left end of the 240-unit track, -120, so the first sweep
+            // runs from -120 to +120.
+            animationBox.TranslateTo(AnimationWidth / 2 * -1, 0);
+            AnimationA();
+        }
+
+        /// <summary>
+        /// AnimationA and AnimationB call each other after each 2-second sweep, so the marker keeps
+        /// moving back and forth with no stop condition.
+        /// </summary>
+        private async void AnimationA()
+        {
+            animationBox.RotateTo(0);
+            // Snap to the start position before each sweep.
+            animationBox.TranslationX = AnimationWidth / 2 * -1;
+            await Task.WhenAll(
+                animationBox.RotateTo(360, 2000),
+                animationBox.TranslateTo(AnimationWidth / 2, 0, 2000)
+            );
+            AnimationB();
+        }
+
+        private async void AnimationB()
+        {
+            animationBox.RotateTo(0);
+            animationBox.TranslationX = AnimationWidth / 2;
+            await Task.WhenAll(
+                animationBox.RotateTo(-360, 2000),
+                animationBox.TranslateTo(AnimationWidth / 2 * -1, 0, 2000)
+            );
+            AnimationA();
+        }
+    }
+}
