@@ -71,4 +71,25 @@ namespace FenmeTra
 
         public string videoId { get; set; }
     }
+
+    public class CPlaylistItemsSnippet
+    {
+        public string publishedAt { get; set; }
+
+        public string channelId { get; set; }
+
+        public string title { get; set; }
+
+        public string description { get; set; }
+
+        public string channelTitle { get; set; }
+
+        public string playlistId { get; set; }
+
+        public int position { get; set; }
+
+        public CPlaylistItemThumbnails thumbnails { get; set; }
+
+        public CPlaylistItemResourceId resourceId { get; set; }
+    }
 }

@@ -50,4 +50,19 @@ namespace FenmeTra
 
         public CPlaylistSnippet snippet { get; set; }
     }
+
+    public class CPlaylistSnippet
+    {
+        public string publishedAt { get; set; }
+
+        public string channelId { get; set; }
+
+        public string title { get; set; }
+
+        public string description { get; set; }
+
+        public string channelTitle { get; set; }
+
+        public CPlaylistItemThumbnails thumbnails { get; set; }
+    }
 }

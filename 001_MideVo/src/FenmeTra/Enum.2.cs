@@ -292,6 +292,16 @@ namespace FenmeTra
         // サービス移行(停止)
         [Display(Name = "サービス移行(停止)")]
         ClosedTransferred = 307,
+        // 以下は EnumExtend (Setting.cs) が判定に使う状態
+        Opened = 401,
+        BusinessPeriodOutside = 402,
+        NowOpen = 403,
+        NowClosed = 404,
+        LongClosed = 405,
+        End = 406,
+        Stop = 407,
+        InfomationNotPossibleClose = 408,
+        InfomationNotPossibleEnd = 409,
     }
 
     // サービスが動いているV

@@ -30,4 +30,22 @@ namespace FenmeTra
         /// </summary>
         public List<TMemberInfo> Members { get; set; }
     }
+
+    /// <summary>
+    /// One member found by the search: the same criteria fields, plus the name.
+    /// </summary>
+    public class TMemberInfo
+    {
+        public string MemberNumber { get; set; }
+
+        public string Lastname { get; set; }
+
+        public string Firstname { get; set; }
+
+        public string LastnameKana { get; set; }
+
+        public string FirstnameKana { get; set; }
+
+        public string Tel { get; set; }
+    }
 }
