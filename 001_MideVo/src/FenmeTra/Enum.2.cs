@@ -236,7 +236,11 @@ namespace FenmeTra
         LorrotixVersionInfo,
         // 商品バーコード読み取り
         [Display(Name = "商品バーコード読み取り", GroupName = "3")]
-        LorrotixProductBarcodeRead
+        LorrotixProductBarcodeRead,
+        // 以下はアプリ内の判定とトラッキングにだけ使う画面
+        Top = 900,
+        LorlezoMember = 901,
+        OtherDetail = 902,
     }
 
     // サーバー提供機能一覧.サービス再鑑要否

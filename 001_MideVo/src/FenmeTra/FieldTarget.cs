@@ -261,5 +261,17 @@ namespace FenmeTra
 		ControlItem10 = 48,
 
 		#endregion
+
+		// 単一選択1～10 の別名
+		A01 = SingleSelectionItem1,
+		A02 = SingleSelectionItem2,
+		A03 = SingleSelectionItem3,
+		A04 = SingleSelectionItem4,
+		A05 = SingleSelectionItem5,
+		A06 = SingleSelectionItem6,
+		A07 = SingleSelectionItem7,
+		A08 = SingleSelectionItem8,
+		A09 = SingleSelectionItem9,
+		A10 = SingleSelectionItem10,
 	}
 }

@@ -24,5 +24,11 @@ namespace FenmeTra
 		/// </summary>
 		[Display(Name = "店舗カテゴリ―フォロー")]
 		CategolyFollow = 2,
+
+		/// <summary>
+		/// 店舗と店舗カテゴリ―
+		/// </summary>
+		[Display(Name = "すべてフォロー")]
+		FollowAll = 3,
 	}
 }

@@ -69,5 +69,14 @@ namespace MideVo
         [Display(Name = "サンプル喫茶（専用）")] ServiceCompo = 2,
     }
 
+    /// <summary>
+    /// オン・オフのフラグ (IsFollow など int で持つ値)
+    /// </summary>
+    public enum Flg
+    {
+        Off = 0,
+        On = 1,
+    }
+
 
 }

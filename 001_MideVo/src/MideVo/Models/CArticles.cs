@@ -69,7 +69,7 @@ namespace MideVo.Models
                 // When the service is active and following is supported, the badge counts the
                 // followed list. Otherwise it counts the all-items list, so switching FollowMode
                 // changes which list is counted.
-                if (IsServiceActive && FollowMode != FollowMode.NotSupport)
+                if (IsServiceActive && FollowMode != FollowMode.None)
                 {
                     return NewsFollow.GetUnreadCount();
                 }
@@ -85,7 +85,7 @@ namespace MideVo.Models
             get
             {
                 // This uses the same rule as NewsUnreadCount, applied to coupons.
-                if (IsServiceActive && FollowMode != FollowMode.NotSupport)
+                if (IsServiceActive && FollowMode != FollowMode.None)
                 {
                     return CouponsFollow.GetUnreadCount();
                 }

@@ -1675,7 +1675,7 @@ namespace MideVo.Models
         /// <summary>
         /// Does nothing unless showDetail is true. Every call in this class passes false.
         /// </summary>
-        public void forDebug(string text, bool showDetail)
+        public void forDebug(string text, bool showDetail = false)
         {
             if (showDetail == false)
             {

@@ -1,4 +1,3 @@
-using CfUtil;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using CfUtil;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using FenmeTra;
-using CfUtil;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using MideVo.Messages;
 using MideVo.Utilities;
 using FenmeTra;
 using Newtonsoft.Json;
@@ -257,6 +256,6 @@ namespace MideVo.Models
         /// <summary>
         /// Debug output helper; showDetail picks how much is printed.
         /// </summary>
-        void forDebug(string text, bool showDetail);
+        void forDebug(string text, bool showDetail = false);
     }
 }

@@ -6,8 +6,6 @@ using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using FenmeTra;
-using static MideVo.Utilities.CConstraint;
-using MideVo.Messages;
 using System.Runtime.CompilerServices;
 using PanCardView;
 using MideVo.Utilities;

@@ -6,15 +6,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Xamarin.Forms;
-using MideVo.Messages;
-using static MideVo.Utilities.CConstraint;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using PanCardView;
 using Xamarin.Forms.GoogleMaps;
 using Newtonsoft.Json;
 using System.Runtime.InteropServices.ComTypes;
-using MideVo.Views.Behaviors;
 
 namespace MideVo.Models
 {

@@ -13,7 +13,6 @@ using MideVo.Views;
 using MideVo.Models;
 using System.Net.Http;
 using System.Net;
-using Xamarin.Essentials;
 using System.Web;
 
 namespace MideVo.Utilities
@@ -51,7 +50,7 @@ namespace MideVo.Utilities
         //---------------
         // constractor
         //---------------
-        public CfHttpClient(bool loadDataManager = true) : base(
+        public CfHttpClient(bool CreateMember = true) : base(
             new HttpClientHandler
             {
                 UseCookies = false
@@ -61,7 +60,7 @@ namespace MideVo.Utilities
             // The 30 s timeout expires as TaskCanceledException, which lands in the generic catch
             // as ApiExceptionError.
             Timeout = TimeSpan.FromMilliseconds(30000);
-            if(loadDataManager)
+            if(CreateMember)
             {
                 DeviceToken = DependencyService.Get<IPlatformService>().DeviceToken;
                 Authorization = DependencyService.Get<IPlatformService>().AccessToken;

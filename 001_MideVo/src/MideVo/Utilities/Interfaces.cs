@@ -183,6 +183,11 @@ namespace MideVo.Utilities
         /// Goods(商品)をFavoriteから外したとき
         /// </summary>
         GoodsFavoriteOff,        
+
+        /// <summary>
+        /// 画面表示(イベントではない)
+        /// </summary>
+        ScreenView,
     }
 
     /// <summary>

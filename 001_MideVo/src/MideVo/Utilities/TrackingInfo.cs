@@ -23,7 +23,7 @@ namespace MideVo.Utilities
         /// BlogArticleClass is not set by this constructor and stays null unless assigned
         /// afterwards.
         /// </summary>
-        public TrackingInfo(ScreenType? screenType, string screenName, TrackingEventAction eventAction, string eventValue, IDictionary<string, string> eventMap)
+        public TrackingInfo(ScreenType? screenType, string screenName, TrackingEventAction eventAction, string eventValue = null, IDictionary<string, string> eventMap = null)
         {
             ScreenType = screenType;
             ScreenName = screenName;

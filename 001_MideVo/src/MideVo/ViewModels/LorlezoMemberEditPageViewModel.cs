@@ -384,7 +384,7 @@ namespace MideVo.ViewModels
                     Schemas = DataManager.TemporaryService.Member.Schemas;
 
                     // 会員登録か情報変更か
-                    if (RegisterStatus.None == DataManager.TemporaryService.RegisterStatus)
+                    if (RegisterStatus.Unregistered == DataManager.TemporaryService.RegisterStatus)
                     {
                         this.IsUnregisteredMember = true;
                         this.HasBackButton = true;

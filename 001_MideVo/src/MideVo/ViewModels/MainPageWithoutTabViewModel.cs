@@ -185,7 +185,7 @@ namespace MideVo.ViewModels
                         tmpBarHeights[1] = Height44;
                         tmpBarHeights[5] = Height01;
                     }
-                    else if (followMode == FollowMode.NoFollow)
+                    else if (followMode == FollowMode.None)
                     {
                         tmpBarHeights[2] = Height44;
                         tmpBarHeights[5] = Height01;

@@ -66,7 +66,7 @@ namespace MideVo.ViewModels
             Result result = Result.NotExecute;
 
             // An unregistered member is added and any other status is edited.
-            if (DataManager.TemporaryService.RegisterStatus == MemberRegisterStatus.NotRegistered)
+            if (DataManager.TemporaryService.RegisterStatus == RegisterStatus.Unregistered)
             {
                 DataManager.forDebug(" [ MemberEditConfirmPageViewModel ] CSaveServiceMember() : B");
                 result = await member.AddMemberAsync();

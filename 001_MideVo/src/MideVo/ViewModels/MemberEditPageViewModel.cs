@@ -242,7 +242,7 @@ namespace MideVo.ViewModels
 
                     // 会員登録状況によって、タイトルを変える
                     // 新規
-                    if (DataManager.TemporaryService.RegisterStatus == RegisterStatus.New)
+                    if (DataManager.TemporaryService.RegisterStatus == RegisterStatus.Unregistered)
                     {
                         Title = "会員情報の新規登録";
                     }

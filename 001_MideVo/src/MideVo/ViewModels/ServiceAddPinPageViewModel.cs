@@ -78,7 +78,7 @@ namespace MideVo.ViewModels
                 {
                     // Unlike the barcode page, only NotRegistered goes to member edit; every other
                     // status is shown as already registered.
-                    if (DataManager.TemporaryService.RegisterStatus == RegisterStatus.NotRegistered)
+                    if (DataManager.TemporaryService.RegisterStatus == RegisterStatus.Unregistered)
                     {
                         int serviceId = DataManager.TemporaryService.ServiceId;
                         MoveToMemberEditPage(serviceId);

@@ -72,7 +72,7 @@ namespace MideVo.ViewModels
             }
 
             bool is_follow = false;
-            if (DataManager.SelectedService.ServiceDetail.FollowMode != FollowMode.NoFollow)
+            if (DataManager.SelectedService.ServiceDetail.FollowMode != FollowMode.None)
             {
                 is_follow = true;
             }

@@ -15,11 +15,6 @@ namespace MideVo.Views
         private Style normalLabelStyle;
         private Style normalButtonStyle;
 
-        public DevSettingsPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole page in code. The steps run in order because the style resources must
         /// exist before the helpers that apply them.
@@ -29,7 +24,7 @@ namespace MideVo.Views
             SetValue(IosPage.UseSafeAreaProperty, true);
             NavigationPage.SetHasBackButton(this, true);
             NavigationPage.SetBackButtonTitle(this, "");
-            SetBinding(TitleProperty, "Title");
+            this.SetBinding(TitleProperty, "Title");
             BackgroundColor = new Color(1d, 1d, 1d, 1d);
 
             normalLabelStyle = new Style(typeof(Label));

@@ -1,4 +1,3 @@
-using MideVo.Helpers.Services;
 using MideVo.ViewModels;
 using Prism.Navigation;
 using Xamarin.Forms;

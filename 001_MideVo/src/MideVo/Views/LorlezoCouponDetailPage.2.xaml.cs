@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Prism.Services;
 
-using MideVo.DependencyServices;
 using MideVo.ViewModels;
 using MideVo.Views.Controls;
 
@@ -17,19 +16,6 @@ namespace MideVo.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LorlezoCouponDetailPage : ContentPage
     {
-        /**
-         * 
-         * コンストラクタ
-         * 
-         */
-        public LorlezoCouponDetailPage()
-        {
-            // The layout is built in code by the private InitializeComponent below, so every
-            // binding path resolves against the page's BindingContext.
-            this.InitializeComponent();
-
-
-        }
 
         ///<summary>
         /// 画面レイアウトの構築

@@ -2,7 +2,6 @@ using Prism.Navigation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Prism.Services;
-using MideVo.Services;
 using MideVo.ViewModels;
 
 

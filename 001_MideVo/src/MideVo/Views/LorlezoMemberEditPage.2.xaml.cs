@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MideVo.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class LorlezoMemberEditPage : ContentPage
 	{
 		public LorlezoMemberEditPage ()

@@ -1,4 +1,4 @@
-using MideVo.ViewModels.Lorlezo;
+using MideVo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

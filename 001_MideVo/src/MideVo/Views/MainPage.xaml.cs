@@ -1,14 +1,6 @@
 using MideVo.Models;
 using MideVo.Utilities;
-using MideVo.Utilities.Event;
-using MideVo.Utilities.Message;
-using MideVo.Views.Popup;
-using MideVo.Views.Popup.Icode;
-using MideVo.Views.Popup.Membership;
-using MideVo.Views.Popup.ModelChange;
-using MideVo.Views.Popup.Web;
 using MideVo.Views.MainPageContents;
-using MideVo.Views.TestViews;
 using MideVo.Views.Controls;
 using FenmeTra;
 using System;
@@ -17,7 +9,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using MideVo.Views.User;
 
 namespace MideVo.Views
 {
@@ -466,10 +457,10 @@ namespace MideVo.Views
                 case ScreenType.LorrotixFacebook:
                     contentView = null;
                     break;
-                case ScreenType.LorrotixVeldeRiaTwitter:
+                case ScreenType.LorrotixGlamorByAnteTwitter:
                     contentView = null;
                     break;
-                case ScreenType.LorrotixVeldeRiaLine:
+                case ScreenType.LorrotixGlamorByAnteLine:
                     contentView = null;
                     break;
                 case ScreenType.LorrotixSizeList:

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using System.Timers;
 using MideVo.Models;
-using MideVo.Services;
 using MideVo.Views.Controls;
 
 using Xamarin.Essentials;

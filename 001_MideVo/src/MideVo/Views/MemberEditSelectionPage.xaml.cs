@@ -1,11 +1,3 @@
-using MideVo.Resources;
-using MideVo.Service.Entity;
-using MideVo.Service.Extension;
-using MideVo.Service.Repository;
-using MideVo.Service.Request.List;
-using MideVo.Service.Response.List;
-using MideVo.Service.Utility;
-using MideVo.Service.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MideVo.Views.Controls

@@ -1,5 +1,3 @@
-using MideVo.Models.DataStore;
-using RenreVel.Networks.WebInfos;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.WindowsSpecific;

@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using MideVo.Models;
-using MideVo.Services.WebApi.Entities;
 using MideVo.ViewModels;
 
 namespace MideVo.Views.MainPageContents

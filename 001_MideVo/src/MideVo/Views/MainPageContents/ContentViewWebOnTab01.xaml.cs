@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace MideVo.Views.MainPageContents
 {
-    [XamlFilePath("Views/MainPageContents/ContentViewWebOnTab01.xaml")]
     public partial class ContentViewWebOnTab01 : ContentView
     {
         private string UriSource { get; set; }
