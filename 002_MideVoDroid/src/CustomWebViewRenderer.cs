@@ -10,6 +10,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(MideVo.WebViewEx), typeof(MideVo.Droid.CustomWebViewRenderer))]
 namespace MideVo.Droid
 {
     public class CustomWebViewRenderer : WebViewRenderer

@@ -12,8 +12,7 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Newtonsoft.Json;
 using MideVo.Models;
-using MideVo.Repositories;
-using MideVo.Services;
+using MideVo.Utilities;
 using PanCardView.Processors;
 using Android.Media;
 

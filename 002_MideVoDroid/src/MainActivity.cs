@@ -121,6 +121,8 @@ namespace MideVo.Droid
                 Xamarin.Forms.Forms.Init(this, bundle);
                 Xamarin.Essentials.Platform.Init(this, bundle);
                 CrossCurrentActivity.Current.Init(this, bundle);
+                Services.GoogleAnalyticsSingleton.GetInstance.Analytics = Firebase.Analytics.FirebaseAnalytics.GetInstance(this);
+                Services.GoogleAnalyticsSingleton.GetInstance.Activity = this;
                 Xamarin.FormsGoogleMaps.Init(this, bundle);
                 Xamarin.FormsGoogleMapsBindings.Init();
 

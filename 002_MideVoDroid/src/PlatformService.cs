@@ -415,14 +415,14 @@ namespace MideVo.Droid
             string url = "";
 
             if (isDebug) {
-                if (appFlag == "dalsaria") {
+                if (appFlag == "okd") {
                     url = "lorlezo-v2-debug://app/";
                 }
                 else if (appFlag == "inte") {
                     url = "lorrotix-v2-debug://app/";
                 }
             } else {
-                if (appFlag == "dalsaria") {
+                if (appFlag == "okd") {
                     url = "lorlezo-v2://app/";
                 } else if (appFlag == "inte") {
                     url = "lorrotix-v2://app/";
