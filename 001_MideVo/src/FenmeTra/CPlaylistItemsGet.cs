@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace FenmeTra
 {
     /// <summary>
@@ -23,6 +25,24 @@ namespace FenmeTra
         /// get the next page.
         /// </summary>
         public string pageToken { get; set; }
+    }
+
+    /// <summary>
+    /// Response of the playlistItems list call; an empty nextPageToken means the last page.
+    /// </summary>
+    public class CYouTubePlaylistItemsGetRes
+    {
+        public string kind { get; set; }
+
+        public string etag { get; set; }
+
+        public string nextPageToken { get; set; }
+
+        public string prevPageToken { get; set; }
+
+        public List<CYouTubePlaylistItem> items { get; set; }
+
+        public CPlaylistItemsPageInfo pageInfo { get; set; }
     }
 
     public class CPlaylistItemsPageInfo

@@ -23,7 +23,7 @@ namespace MideVo.Utilities
         /// BlogArticleClass is not set by this constructor and stays null unless assigned
         /// afterwards.
         /// </summary>
-        public TrackingInfo(ScreenType? screenType, string screenName, TrackingEventAction eventAction, string eventValue = null, IDictionary<string, string> eventMap = null)
+        public TrackingInfo(ScreenType? screenType, string screenName, TrackingEventAction eventAction = TrackingEventAction.ScreenView, string eventValue = null, IDictionary<string, string> eventMap = null)
         {
             ScreenType = screenType;
             ScreenName = screenName;

@@ -6,5 +6,10 @@ namespace MideVo.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouponDetailPage : ContentPage
     {
+        public CouponDetailPage()
+        {
+            InitializeComponent();
+            if (Device.RuntimePlatform == Device.Android) NavigationPage.SetHasNavigationBar(this, false);
+        }
     }
 }

@@ -18,6 +18,12 @@ namespace MideVo.Views
 
         bool IsLoadedView { get; set; }
 
+        /// <summary>
+        /// MainPageOnlyShops の最初の BindingContext。何も代入しないので null のままで、
+        /// その後ナビゲーションが MainPageOnlyShopsViewModel を設定する。
+        /// </summary>
+        public static object MasterObject { get; set; }
+
         public MainPage()
         {
             InitializeComponent();

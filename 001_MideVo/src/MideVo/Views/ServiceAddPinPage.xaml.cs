@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace MideVo.Views
+{
+    public partial class ServiceAddPinPage : ContentPage
+    {
+        public ServiceAddPinPage()
+        {
+            InitializeComponent();
+            // Android hides the stock bar, leaving only NavigationBarNormal in row 0.
+            if (Device.RuntimePlatform == Device.Android)
+                NavigationPage.SetHasNavigationBar(this, false);
+        }
+    }
+}
