@@ -108,6 +108,7 @@ namespace MideVo.ViewModels
 
                 Article = DataManager.ArticleForDetailPage;
                 Service = DataManager.GetServiceFromAllServices(Article.ServiceId);
+                Article.UpdateImageSource();
                 UpdateView();
                 RestartTimerForCouponDetail();
 

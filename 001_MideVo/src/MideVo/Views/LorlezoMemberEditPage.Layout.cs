@@ -117,27 +117,30 @@ namespace MideVo.Views
                 return entry;
             }
 
-            // iOS はピッカー、Android はタップで選択リストを開く
-            View CreateSelector(string listPath, string selectedPath, Func<Grid> selectionLayout)
+            // iOS はピッカー、Android はタップで選択リストを開く（unit は値の右に出す「年」「月」）
+            View CreateSelector(string listPath, string selectedPath, string unit, Func<Grid> selectionLayout)
             {
-                var selector = new Grid { HeightRequest = 44, Margin = new Thickness(50, 0, 30, 10) };
+                var selector = new Grid { HeightRequest = 44, Margin = new Thickness(50, 0, 30, 10), BackgroundColor = CColor.TextInputBackgroundP00 };
 
-                var picker = new Picker { TextColor = CColor.TextInputTextP00, BackgroundColor = CColor.TextInputBackgroundP00 };
+                var picker = new Picker { TextColor = CColor.TextInputTextP00, Margin = new Thickness(0, 0, 60, 0) };
                 picker.SetBinding(Picker.ItemsSourceProperty, listPath);
                 picker.SetBinding(Picker.SelectedItemProperty, new Binding(selectedPath, BindingMode.TwoWay));
                 picker.SetBinding(IsVisibleProperty, "IsIOS");
                 selector.Children.Add(picker);
 
-                var android = new Grid { BackgroundColor = CColor.TextInputBackgroundP00 };
-                android.SetBinding(IsVisibleProperty, "IsAndroid");
                 var answer = new Label { Style = styleAnswer, Margin = new Thickness(10, 0, 0, 0) };
                 answer.SetBinding(Label.TextProperty, selectedPath);
-                android.Children.Add(answer);
-                android.Children.Add(new Image { Source = "INext0.png", HeightRequest = 16, WidthRequest = 16, HorizontalOptions = LayoutOptions.End, Margin = new Thickness(0, 0, 10, 0) });
+                answer.SetBinding(IsVisibleProperty, "IsAndroid");
+                selector.Children.Add(answer);
+                selector.Children.Add(new Label { Text = unit, Style = styleAnswer, HorizontalOptions = LayoutOptions.End, Margin = new Thickness(0, 0, 36, 0) });
+
+                var arrow = new Image { Source = "INext0.png", HeightRequest = 16, WidthRequest = 16, HorizontalOptions = LayoutOptions.End, Margin = new Thickness(0, 0, 10, 0) };
+                arrow.SetBinding(IsVisibleProperty, "IsAndroid");
+                selector.Children.Add(arrow);
                 var openButton = new Button { Text = "", BackgroundColor = Color.Transparent };
+                openButton.SetBinding(IsVisibleProperty, "IsAndroid");
                 openButton.Clicked += (sender, e) => selectionLayout().IsVisible = true;
-                android.Children.Add(openButton);
-                selector.Children.Add(android);
+                selector.Children.Add(openButton);
 
                 return selector;
             }
@@ -181,20 +184,16 @@ namespace MideVo.Views
             birthLayout.Children.Add(new Label { Text = "誕生月", Style = styleTitle });
             var birthGrid = new Grid { RowSpacing = 0, ColumnSpacing = 0 };
             birthGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-            birthGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30) });
             birthGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-            birthGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30) });
-            birthGrid.Children.Add(CreateSelector("YearList", "SelectedYear", () => yearSelectionLayout), 0, 0);
-            birthGrid.Children.Add(new Label { Text = "年", Style = styleAnswer, Margin = new Thickness(0, 0, 0, 10) }, 1, 0);
-            birthGrid.Children.Add(CreateSelector("MonthList", "SelectedMonth", () => monthSelectionLayout), 2, 0);
-            birthGrid.Children.Add(new Label { Text = "月", Style = styleAnswer, Margin = new Thickness(0, 0, 0, 10) }, 3, 0);
+            birthGrid.Children.Add(CreateSelector("YearList", "SelectedYear", "年", () => yearSelectionLayout), 0, 0);
+            birthGrid.Children.Add(CreateSelector("MonthList", "SelectedMonth", "月", () => monthSelectionLayout), 1, 0);
             birthLayout.Children.Add(birthGrid);
             birthLayout.Children.Add(CreateLine());
             form.Children.Add(birthLayout);
 
             // 性別
             form.Children.Add(CreateTitle("Schemas[2].FieldTitle"));
-            form.Children.Add(CreateSelector("SexList", "SelectedSex", () => sexSelectionLayout));
+            form.Children.Add(CreateSelector("SexList", "SelectedSex", "", () => sexSelectionLayout));
             form.Children.Add(CreateLine());
 
             // 郵便番号
@@ -231,8 +230,7 @@ namespace MideVo.Views
             toggleGrid.Children.Add(new Label { Text = "パスワードを表示する", FontSize = 13, TextColor = CColor.TextP00, VerticalTextAlignment = TextAlignment.Center }, 2, 0);
             var toggleButton = new Button { Text = "", BackgroundColor = Color.Transparent };
             toggleButton.SetBinding(Button.CommandProperty, "CommandTogglePasswordInvisible");
-            Grid.SetColumnSpan(toggleButton, 2);
-            toggleGrid.Children.Add(toggleButton, 1, 0);
+            toggleGrid.Children.Add(toggleButton, 1, 3, 0, 1);
             form.Children.Add(toggleGrid);
             form.Children.Add(CreateLine());
 

@@ -121,12 +121,12 @@ namespace MideVo.Views
             shopList.ItemTemplate = new DataTemplate(new ac { parentValues = new object[] { shopList, this } }.LoadDataTemplate);
 
             var shopTotals = new StackLayout { Spacing = 0, Margin = new Thickness(0, 6, 0, 10) };
-            shopTotals.Children.Add(CreateTotalRow("小計", "ShopHistoryInfos.ItemTotal", "{0:#,0}円", "ShopHistoryInfos.HasValueItemTotal"));
-            shopTotals.Children.Add(CreateTotalRow("値引", "ShopHistoryInfos.Reduction", "{0:#,0}円", "ShopHistoryInfos.HasValueReduction"));
-            shopTotals.Children.Add(CreateTotalRow("合計（税抜）", "ShopHistoryInfos.AmountWotax", "{0:#,0}円", "ShopHistoryInfos.HasValueAmountWotax"));
-            shopTotals.Children.Add(CreateTotalRow("合計（税込）", "ShopHistoryInfos.AmountIntax", "{0:#,0}円", "ShopHistoryInfos.HasValueAmountIntax"));
-            shopTotals.Children.Add(CreateTotalRow("ポイント利用", "ShopHistoryInfos.UsePoint", "{0:#,0}", "ShopHistoryInfos.HasValueUsePoint"));
-            shopTotals.Children.Add(CreateTotalRow("お支払い（税込）", "ShopHistoryInfos.AmountPay", "{0:#,0}円", null));
+            shopTotals.Children.Add(CreateTotalRow("商品点数", "ShopHistoryInfos.ItemTotal", "{0:#,0}点", "ShopHistoryInfos.HasValueItemTotal"));
+            shopTotals.Children.Add(CreateTotalRow("値引込合計", "ShopHistoryInfos.Reduction", "{0:#,0}円", "ShopHistoryInfos.HasValueReduction"));
+            shopTotals.Children.Add(CreateTotalRow("税抜金額", "ShopHistoryInfos.AmountWotax", "{0:#,0}円", "ShopHistoryInfos.HasValueAmountWotax"));
+            shopTotals.Children.Add(CreateTotalRow("税込金額", "ShopHistoryInfos.AmountIntax", "{0:#,0}円", "ShopHistoryInfos.HasValueAmountIntax"));
+            shopTotals.Children.Add(CreateTotalRow("使用ポイント", "ShopHistoryInfos.UsePoint", "{0:#,0}", "ShopHistoryInfos.HasValueUsePoint"));
+            shopTotals.Children.Add(CreateTotalRow("ご請求金額", "ShopHistoryInfos.AmountPay", "{0:#,0}円", null));
 
             CreateHistoryLayout("IsVisibleShop", shopHeader, shopList, shopTotals);
 
@@ -145,10 +145,10 @@ namespace MideVo.Views
             ecTotals.Children.Add(CreateTotalRow("小計", "EcHistoryInfos.Subtotal", "{0:#,0}円", "EcHistoryInfos.HasValueSubtotal"));
             ecTotals.Children.Add(CreateTotalRow("送料", "EcHistoryInfos.Postage", "{0:#,0}円", "EcHistoryInfos.HasValuePostage"));
             ecTotals.Children.Add(CreateTotalRow("手数料", "EcHistoryInfos.Charge", "{0:#,0}円", "EcHistoryInfos.HasValueCharge"));
-            ecTotals.Children.Add(CreateTotalRow("クーポン値引", "EcHistoryInfos.CouponDiscount", "{0:#,0}円", "EcHistoryInfos.HasValueCouponDiscount"));
-            ecTotals.Children.Add(CreateTotalRow("値引", "EcHistoryInfos.PromotionDiscount", "{0:#,0}円", "EcHistoryInfos.HasValuePromotionDiscount"));
-            ecTotals.Children.Add(CreateTotalRow("ポイント利用", "EcHistoryInfos.PointOut", "{0:#,0}", "EcHistoryInfos.HasValuePointOut"));
-            ecTotals.Children.Add(CreateTotalRow("お支払い（税込）", "EcHistoryInfos.Total", "{0:#,0}円", null));
+            ecTotals.Children.Add(CreateTotalRow("クーポン利用額", "EcHistoryInfos.CouponDiscount", "{0:#,0}円", "EcHistoryInfos.HasValueCouponDiscount"));
+            ecTotals.Children.Add(CreateTotalRow("特別割引", "EcHistoryInfos.PromotionDiscount", "{0:#,0}円", "EcHistoryInfos.HasValuePromotionDiscount"));
+            ecTotals.Children.Add(CreateTotalRow("ポイント利用額", "EcHistoryInfos.PointOut", "{0:#,0}円", "EcHistoryInfos.HasValuePointOut"));
+            ecTotals.Children.Add(CreateTotalRow("合計", "EcHistoryInfos.Total", "{0:#,0}円", null));
 
             CreateHistoryLayout("IsVisibleEc", ecHeader, ecList, ecTotals);
 
