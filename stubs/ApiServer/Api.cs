@@ -119,7 +119,15 @@ namespace MideVo.ApiServer
             // services and cards (A6-A9)
             //---------------
             C("GET", "/c/Services/", false, c => c.S.Services.Where(s => c.Lists(s) && c.S.Member(c.User, s.ServiceId) != null).Select(s => ServiceRes(c, s)).ToList());
-            C("GET", "/c/Services/{id:int}/", true, c => ServiceRes(c, c.S.Service(c.RouteId) ?? throw new ApiError(Result.ParamInvalid, 404)));
+            C("GET", "/c/Services/{id:int}/", true, c =>
+            {
+                var s = c.S.Service(c.RouteId) ?? throw new ApiError(Result.ParamInvalid, 404);
+                if (c.User != null)
+                {
+                    c.User.ServiceChecked = s.ServiceId;
+                }
+                return ServiceRes(c, s);
+            });
             C("GET", "/c/Service/", false, c =>
             {
                 string code = c.Q("ServiceBarcode");
@@ -146,9 +154,10 @@ namespace MideVo.ApiServer
                 switch (p.RegMode)
                 {
                     case RegMode.RegByAppKey:
-                        // a special app's service; from the standard app, the card just found with its PIN
-                        card = c.App.SpecialServiceId > 0 ? null : c.S.Cards.Find(x => x.CardBarcode == c.User.CardChecked);
-                        svc = c.S.Service(card?.ServiceId ?? c.App.SpecialServiceId);
+                        // a special app's service; from the standard app, the service just opened (with the card just found with its PIN, if it is that service's)
+                        int sid = c.App.SpecialServiceId > 0 ? c.App.SpecialServiceId : c.User.ServiceChecked;
+                        card = c.App.SpecialServiceId > 0 ? null : c.S.Cards.Find(x => x.CardBarcode == c.User.CardChecked && x.ServiceId == sid);
+                        svc = c.S.Service(sid);
                         break;
                     case RegMode.RegByBarcode:
                         // a service barcode, a card barcode (a card moved to the app) or, from a special app, none

@@ -57,12 +57,13 @@ namespace MideVo.ApiServer
     }
 
     /// <summary>An app user. The PUT /c/User/ body fills the inherited fields; V1Password is the mail sign-in password;
-    /// CardChecked is the card last found with its PIN (POST /c/Service/), which a registration then takes over.</summary>
+    /// CardChecked is the card last found with its PIN (POST /c/Service/), which a registration then takes over;
+    /// ServiceChecked the service last opened (GET /c/Services/{id}/), which a registration from the standard app joins.</summary>
     public class User : CUserPutParam
     {
         public string UserNumber, Pin, Token = "", ResetCode = "", V1CardSecret = "", CardChecked = "";
         public DeviceType DeviceType;
-        public int IsFromV1, V1CardKey;
+        public int IsFromV1, V1CardKey, ServiceChecked;
         public bool Deleted;
     }
 

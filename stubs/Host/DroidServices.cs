@@ -262,7 +262,7 @@ namespace MideVo.Host
 
         static string UrlScheme(string appFlag, bool isDebug)
         {
-            string name = appFlag == "dalsaria" ? "lorlezo-v2" : appFlag == "inte" ? "lorrotix-v2" : null;
+            string name = appFlag == "okd" ? "lorlezo-v2" : appFlag == "inte" ? "lorrotix-v2" : null;
             return name == null ? "" : name + (isDebug ? "-debug" : "") + "://app/";
         }
 

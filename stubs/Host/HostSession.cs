@@ -234,7 +234,7 @@ namespace MideVo.Host
             ?? list.FirstOrDefault(x => (text(x) ?? "").StartsWith(want, StringComparison.OrdinalIgnoreCase))
             ?? list.FirstOrDefault(x => (text(x) ?? "").IndexOf(want, StringComparison.OrdinalIgnoreCase) >= 0);
 
-        const string Usage = "?? commands: tap TEXT | type FIELD TEXT | answer BUTTON | back | scan CODE | push ARTICLEID TYPE FILENAME | sleep | resume | show | quit";
+        const string Usage = "?? commands: tap TEXT[#N] | type FIELD TEXT | answer BUTTON | back | pull | scan CODE | push ARTICLEID TYPE FILENAME | sleep | resume | show | quit";
 
         string Run(string command)
         {
@@ -258,6 +258,15 @@ namespace MideVo.Host
                     return Answer(arg);
                 case "back":
                     return Back();
+                case "pull":
+                    // 一覧を引っ張って更新 (重なっていれば上の一覧)
+                    var lv = Items().LastOrDefault(x => x.List != null)?.List;
+                    if (lv == null)
+                    {
+                        return "?? no list to pull on this page";
+                    }
+                    lv.BeginRefresh();
+                    return null;
                 case "push":
                     var p = arg.Split(' ').Concat(new[] { "", "", "" }).ToArray();
                     activity.OnNewIntent(p[0], p[1], p[2]);
@@ -279,9 +288,14 @@ namespace MideVo.Host
 
         List<Item> Items() => screen.Walk(false, out _);
 
+        // 「TEXT#N」は、TEXT という名前の N 番目 (同じ名前のボタンが並ぶとき)
         string Tap(string text)
         {
-            var hit = Pick(Items().Where(x => x.Tap != null || x.Disabled), x => x.Text, text);
+            var list = Items().Where(x => x.Tap != null || x.Disabled);
+            int hash = text.LastIndexOf('#');
+            var hit = hash > 0 && int.TryParse(text.Substring(hash + 1), out int n) && n > 0
+                ? list.Where(x => x.Text == text.Substring(0, hash)).Skip(n - 1).FirstOrDefault()
+                : Pick(list, x => x.Text, text);
             if (hit == null)
             {
                 return "?? nothing to tap holds '" + text + "'";

@@ -23,6 +23,7 @@ namespace MideVo.Host
         public bool Disabled;
         public Element Field;       // type の対象 (Entry, Editor, Picker)
         public ZXingScannerView Scanner;
+        public ListView List;       // pull の対象 (引っ張って更新できる一覧)
     }
 
     internal sealed class Screen
@@ -208,15 +209,16 @@ namespace MideVo.Host
             {
                 return OneLine(b.Text);
             }
-            if (b.Parent is Grid g)
+            // ボタンだけの Grid に入っていれば、その Grid と重なるもので呼ぶ
+            for (View v = b; v.Parent is Grid g; v = g)
             {
-                int r = Grid.GetRow(b), rs = Grid.GetRowSpan(b), c = Grid.GetColumn(b), cs = Grid.GetColumnSpan(b);
-                var over = g.Children.Where(s => s != b && Grid.GetRow(s) < r + rs && r < Grid.GetRow(s) + Grid.GetRowSpan(s)
+                int r = Grid.GetRow(v), rs = Grid.GetRowSpan(v), c = Grid.GetColumn(v), cs = Grid.GetColumnSpan(v);
+                var over = g.Children.Where(s => s != v && Grid.GetRow(s) < r + rs && r < Grid.GetRow(s) + Grid.GetRowSpan(s)
                     && Grid.GetColumn(s) < c + cs && c < Grid.GetColumn(s) + Grid.GetColumnSpan(s));
                 var text = TextsOf(over);
-                if (text != "")
+                if (text != "" || g.Children.Count > 1)
                 {
-                    return text;
+                    return text != "" ? text : SourceText(b.ImageSource) ?? "";
                 }
             }
             return SourceText(b.ImageSource) ?? "";
@@ -338,7 +340,7 @@ namespace MideVo.Host
 
         void WalkList(ListView lv)
         {
-            Add("list:");
+            Add("list:").List = lv.IsPullToRefreshEnabled ? lv : null;
             var rows = lv.TemplatedItems;
             for (int g = 0; g < rows.Count; g++)
             {
@@ -393,7 +395,9 @@ namespace MideVo.Host
                 Add("  group: " + text, text);
                 return;
             }
-            Add("  - " + (text == "" ? "(row)" : text), text, () =>
+            // 行全体を覆うボタンがあれば、行に触れると一番上のそれが押される (電話と同じく行のタップには届かない)
+            var cover = Covering(view);
+            Add("  - " + (text == "" ? "(row)" : text), text, cover != null ? (Action)cover.SendClicked : () =>
             {
                 if (lv.IsGroupingEnabled)
                 {
@@ -410,6 +414,24 @@ namespace MideVo.Host
                 lv.SendCellAppearing(cell);
                 didRaise = true;
             }
+        }
+
+        // 親の Grid をすべての行・列にわたって覆う、見えているボタン (後のものほど上)
+        static Button Covering(Element e)
+        {
+            Button top = null;
+            if (e is Grid g)
+            {
+                foreach (var c in ((IElementController)g).LogicalChildren.OfType<View>().Where(c => !Hidden(c)))
+                {
+                    if (Grid.GetRow(c) == 0 && Grid.GetColumn(c) == 0 && Grid.GetRowSpan(c) >= Math.Max(1, g.RowDefinitions.Count)
+                        && Grid.GetColumnSpan(c) >= Math.Max(1, g.ColumnDefinitions.Count))
+                    {
+                        top = c as Button ?? Covering(c) ?? top;
+                    }
+                }
+            }
+            return top;
         }
 
         static string Short(string line)

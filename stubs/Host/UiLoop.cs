@@ -266,8 +266,11 @@ namespace MideVo.Host
         static readonly FieldInfo Continuation = typeof(Task).GetField("m_continuationObject", F);
 
         /// <summary>
-        /// その待ちの続きがアプリ (MideVo) のコードか。テストの実行環境などのほかの Task.Delay は数えない
+        /// その待ちの続きがアプリ (MideVo) か、アプリが待つ GPS の代わり (Plugin.Geolocator) のコードか。
+        /// テストの実行環境などのほかの Task.Delay は数えない
         /// </summary>
+        static bool Ours(string name) => name.Contains("MideVo") || name.Contains("Plugin.Geolocator");
+
         static bool IsApps(object continuation, int depth)
         {
             if (continuation == null || depth > 3)
@@ -276,7 +279,7 @@ namespace MideVo.Host
             }
             if (continuation is Delegate d)
             {
-                return (d.Method.DeclaringType?.FullName ?? "").Contains("MideVo") || IsApps(d.Target, depth + 1);
+                return Ours(d.Method.DeclaringType?.FullName ?? "") || IsApps(d.Target, depth + 1);
             }
             if (continuation is System.Collections.IEnumerable list)
             {
@@ -290,7 +293,7 @@ namespace MideVo.Host
                 return false;
             }
             var type = continuation.GetType();
-            if (type.FullName.Contains("MideVo"))
+            if (Ours(type.FullName))
             {
                 return true;
             }

@@ -431,7 +431,7 @@ namespace MideVo.Models
                 // The fetch is blocked while the count from CfTimer.CalcTimerCount is under 3600,
                 // which the summary treats as one hour. At exactly 3600 the fetch is allowed
                 // again.
-                if (CfTimer.CalcTimerCount(lastUpdateTime.Value, dtNowUtc) < 3600)
+                if (CfTimer.CalcTimerCount(dtNowUtc, lastUpdateTime.Value) < 3600)
                 {
                     // 最終更新時間から1時間経過していない場合、記事取得しない
                     canGetArticle = false;

@@ -104,7 +104,6 @@ namespace MideVo.Models
         [JsonIgnore]
         public string ServiceBarcode { get { return _serviceBarcode; } set { SetProperty(ref _serviceBarcode, value); } }
         private int _serviceId = -1;
-        [JsonIgnore]
         public int ServiceId { get { return _serviceId; } set { SetProperty(ref _serviceId, value); } }
         private int _articleId = -1;
         [JsonIgnore]

@@ -185,6 +185,8 @@ namespace MideVo.Models
         public void UpdateWithJson(CServiceRes json)
         {
             ServiceId = json.ServiceId;
+            // 会員の API (退会など) はこのサービスの会員として呼ぶ
+            Member.ServiceId = json.ServiceId;
             ServiceName = json.ServiceName;
             ShortName = json.ShortName;
             CatchCopy = json.CatchCopy;

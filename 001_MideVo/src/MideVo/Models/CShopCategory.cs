@@ -68,25 +68,26 @@ namespace MideVo.Models
         {
             this.ShopCategoryId = json.ShopCategoryId;
             this.ShopCategoryName = json.ShopCategoryName;
-            // Not awaited. This method returns at the first download, and Shops is replaced later,
-            // so Shops may still hold the previous list right after this call.
+            // Not awaited: Shops holds every shop when this returns; their images load afterwards.
             UpdateShops(json.Shops);
         }
 
         /// <summary>
-        /// Shops are loaded one at a time in server order. Shops is assigned only once every shop
-        /// has finished.
+        /// Shops are kept in server order and assigned at once, so the shop groups built right
+        /// after see them; each shop's image then downloads on its own.
         /// </summary>
         private async Task UpdateShops(List<ShopJson> detailShops)
         {
             List<CShop> shops = new List<CShop>();
+            List<Task> updates = new List<Task>();
             foreach (var shopJson in detailShops)
             {
                 CShop shop = new CShop();
-                await shop.UpdateWithJson(shopJson);
+                updates.Add(shop.UpdateWithJson(shopJson));
                 shops.Add(shop);
             }
             this.Shops = shops;
+            await Task.WhenAll(updates);
         }
     }
 }

@@ -112,6 +112,8 @@ namespace MideVo.ViewModels
                 {
                     DataManager.SelectedServiceId = DataManager.TemporaryService.ServiceId;
                     await DataManager.UpdateSelectedService();
+                    // 専用アプリの GetServices は直前に取ったサービスを取り直さないので、会員番号は時刻を見ずに取る
+                    await DataManager.SelectedService.GetServiceWithServiceId(DataManager.SelectedServiceId, false);
                 }
                 if (!string.IsNullOrEmpty(DataManager.SelectedService.MemberNumber))
                 {

@@ -205,6 +205,18 @@ namespace MideVo.ViewModels
             // CreateScreensOnTabBar.
             Task.Run(async () =>
             {
+                // 選択中サービスの詳細(S3)を更新する。専用アプリはサービスを先にAPIで取得する（初回は一覧に加わる）
+                bool hasService = DataManager.SelectedService.ServiceId != -1;
+                if (DataManager.AppConfig.AppType != AppTypeForService.StandardApp)
+                {
+                    await DataManager.GetServices();
+                }
+                if (await DataManager.UpdateSelectedService() == Result.Success && !hasService)
+                {
+                    // 画面はサービスなしの保存内容で作られているので、取得したサービスで作り直す
+                    Device.BeginInvokeOnMainThread(() => CommandMoveToMainPage.Execute());
+                    return;
+                }
                 DataManager.forDebug("ViewModel [ MainPageViewModel ] コンストラクタ DataManager.UpdateAll()を実行");
                 await DataManager.UpdateAll();
                 ContentManager.ChangeCarouselGridSize(DataManager.DisplayWidth);

@@ -36,6 +36,9 @@ namespace MideVo.ViewModels
         public DelegateCommand<CBlogArticle> CommandTapBlogArticle { get; private set; }
         public DelegateCommand<CBlogArticle> CommandTapFavoriteBlog { get; private set; }
         public DelegateCommand<string> CommandTapHomeImage { get; private set; }
+        public DelegateCommand<CHomeImage> CommandItemAppearingInHomeImagesOnDisplay { get; private set; }
+        public DelegateCommand<CHomeImage> CommandItemDisappearingInHomeImagesOnDisplay { get; private set; }
+        public DelegateCommand<CCarouselImage> CommandCarouselItemAppearing { get; private set; }
 
         /*--------*/
         /* タブ内のWeb・作る／アイテム・チャンネル */
@@ -151,7 +154,14 @@ namespace MideVo.ViewModels
                     await GetNextPageAsync(() => DataManager.GetBlogs(false));
                 }
             });
-            CommandTapNewsArticle = new DelegateCommand<CArticle>(async (article) => await OpenModalView("NavigationPage/NewsDetailPage?articleId=" + article.ArticleId));
+            // 奇数件の一覧の最後の行の右側は記事のない空き枠（ArticleId 0）で、触れても何もしない
+            CommandTapNewsArticle = new DelegateCommand<CArticle>(async (article) =>
+            {
+                if (article.ArticleId > 0)
+                {
+                    await OpenModalView("NavigationPage/NewsDetailPage?articleId=" + article.ArticleId);
+                }
+            });
             CommandTapCouponArticle = new DelegateCommand<CArticle>(CTapCouponArticle);
             CommandTapFavoriteArticle = new DelegateCommand<CArticle>(CTapFavoriteArticle);
             CommandTapFavoriteCoupon = new DelegateCommand<CArticle>(CTapFavoriteCoupon);
@@ -165,6 +175,24 @@ namespace MideVo.ViewModels
                     CommandOpenToWebpage.Execute(new TrackingInfo(DataManager.CurrentScreenType, "", TrackingEventAction.OpenOnWebView, siteUri));
                 }
             });
+
+            // ホームのカルーセル行は表示される間だけサービスのカルーセル画像を持つ
+            CommandItemAppearingInHomeImagesOnDisplay = new DelegateCommand<CHomeImage>((item) =>
+            {
+                if (item.IsCarouselImages)
+                {
+                    item.CarouselImages = DataManager.SelectedService.ServiceDetail.ServiceApp.CarouselImages;
+                }
+            });
+            CommandItemDisappearingInHomeImagesOnDisplay = new DelegateCommand<CHomeImage>((item) =>
+            {
+                if (item.IsCarouselImages)
+                {
+                    item.ClearCarouselImages();
+                }
+            });
+            // 表示されたカルーセル画像（保存から戻した後は画像がないので読み込む）
+            CommandCarouselItemAppearing = new DelegateCommand<CCarouselImage>(async (image) => await image.UpdateImageAsync());
 
             CommandTapChangeLorlezoContent = new DelegateCommand<string>(CTapChangeLorlezoContent);
             CommandTapChangeYouTubePlayList = new DelegateCommand<string>(CTapChangeYouTubePlayList);
@@ -266,6 +294,7 @@ namespace MideVo.ViewModels
             Result result = Result.Success;
             if (DataManager.CurrentArticles.CheckUpdateTime(DataManager.CurrentMenuCategoryType, isCoupon))
             {
+                await UpdatePositionIfNewlyAsync();
                 result = isCoupon ? await GetCouponsAsync() : await DataManager.GetNews(true);
             }
             else if (isCoupon)
@@ -329,11 +358,28 @@ namespace MideVo.ViewModels
         private async Task RefreshListViewAsync(Func<Task<Result>> getLatest)
         {
             ContentManager.IsArticleListViewRefreshing = true;
+            await UpdatePositionIfNewlyAsync();
             Result result = await getLatest();
             ContentManager.IsArticleListViewRefreshing = false;
             if (result != Result.Success)
             {
                 await DidGetApiErrorReslutAsync(result);
+            }
+        }
+
+        /// <summary>
+        /// 新着は端末の位置の近くの記事なので、取る前に位置を更新する（取れなければ前の位置のまま）
+        /// </summary>
+        private async Task UpdatePositionIfNewlyAsync()
+        {
+            if (!DataManager.IsServiceActive)
+            {
+                var position = await Util.GetCurrentPositionAsync(500);
+                if (position != null)
+                {
+                    DataManager.Latitude = position.Latitude;
+                    DataManager.Longitude = position.Longitude;
+                }
             }
         }
 
@@ -363,6 +409,10 @@ namespace MideVo.ViewModels
 
         private async void CTapFavoriteArticle(CArticle article)
         {
+            if (article.ArticleId == 0)
+            {
+                return;
+            }
             DataManager.CurrentArticles.ToggleNewsFavoriteOnOff(article);
             if (DataManager.IsCurrentCatetoryTypeFav)
             {
