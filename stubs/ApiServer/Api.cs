@@ -112,6 +112,13 @@ namespace MideVo.ApiServer
                 {
                     throw new ApiError(Result.TokenInvalid, 401);
                 }
+                // the partner app's member of this app's service becomes the caller's (in place of the caller's own tie to it)
+                var theirs = c.S.Member(c.S.User(number), c.App.SpecialServiceId);
+                if (c.User != null && theirs != null && theirs.UserNumber != c.User.UserNumber)
+                {
+                    c.S.Members.Remove(c.S.Member(c.User, theirs.ServiceId));
+                    theirs.UserNumber = c.User.UserNumber;
+                }
                 return OK;
             });
 

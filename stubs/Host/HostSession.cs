@@ -1,6 +1,6 @@
 // Stands in for the phone that runs the app: starts it as Android does (Forms' platform, MainActivity) on a
 // main-thread loop of its own, and takes the user's touches as typed commands (tap, type, answer, back,
-// scan, push, sleep, resume, show, quit), answering each with the page on top drawn as text.
+// pull, scan, push, result, sleep, resume, show, quit), answering each with the page on top drawn as text.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -234,7 +234,7 @@ namespace MideVo.Host
             ?? list.FirstOrDefault(x => (text(x) ?? "").StartsWith(want, StringComparison.OrdinalIgnoreCase))
             ?? list.FirstOrDefault(x => (text(x) ?? "").IndexOf(want, StringComparison.OrdinalIgnoreCase) >= 0);
 
-        const string Usage = "?? commands: tap TEXT[#N] | type FIELD TEXT | answer BUTTON | back | pull | scan CODE | push ARTICLEID TYPE FILENAME | sleep | resume | show | quit";
+        const string Usage = "?? commands: tap TEXT[#N] | type FIELD TEXT | answer BUTTON | back | pull | scan CODE | push ARTICLEID TYPE FILENAME | result fromB/TOKEN/MEMBER/LAST/FIRST | sleep | resume | show | quit";
 
         string Run(string command)
         {
@@ -270,6 +270,9 @@ namespace MideVo.Host
                 case "push":
                     var p = arg.Split(' ').Concat(new[] { "", "", "" }).ToArray();
                     activity.OnNewIntent(p[0], p[1], p[2]);
+                    return null;
+                case "result":
+                    activity.OnActivityResult(arg.Split('/'));
                     return null;
                 case "sleep":
                     Application.SendSleep();

@@ -1,5 +1,6 @@
 // Stands in for the Android head's MainActivity and AndroidInitializer (002_MideVoDroid/src): what OnCreate,
-// OnResume and OnNewIntent do for the app, and the services the Android head registers in Prism's container.
+// OnResume, OnNewIntent and OnActivityResult do for the app, and the services the Android head registers
+// in Prism's container.
 using System;
 using System.IO;
 using System.Linq;
@@ -109,6 +110,17 @@ namespace MideVo.Host
         {
             string[] pushInfo = { articleId, "", "", articleType, filename, "" };
             MessagingCenter.Send<string[]>(pushInfo, "OpenArticleDetailOnPush");
+        }
+
+        /// <summary>
+        /// 相手アプリが結果を返した (OnActivityResult → ReceivedOtherAppInfo): {from, accessToken, memberNumber, lastName, firstName}
+        /// </summary>
+        internal void OnActivityResult(string[] data)
+        {
+            if (data.Length == 5 && data[0] == "fromB" && data[2] != "empty")
+            {
+                MessagingCenter.Send(data, "LoginByOtherAccessToken");
+            }
         }
 
         /// <summary>

@@ -57,6 +57,14 @@ namespace MideVo.Tests
             }
         }
 
+        static bool Tracked(AppRun app, string text)
+        {
+            lock (app.Server.Store)
+            {
+                return app.Server.Store.TrackingEvents.Any(e => e.ToString().Contains(text));
+            }
+        }
+
         // サーバーに記事を足す (既存の記事の写し)
         static void Publish(AppRun app, int fromId, int id, string title, DateTime releaseAt)
         {
@@ -107,6 +115,7 @@ namespace MideVo.Tests
                 app.Start();
                 app.Do("tap ♡お気に入り");
                 Assert.Contains("年末の読書フェア", app.Screen);
+                Assert.DoesNotContain("東京駅前店 リニューアル", app.Screen);
             }
             finally
             {
@@ -173,7 +182,7 @@ namespace MideVo.Tests
             lock (app.Server.Store)
             {
                 var s = app.Server.Store;
-                Assert.Equal(2, s.Member(s.User(user), 2).ServiceId);
+                Assert.NotNull(s.Member(s.User(user), 2));
             }
 
             // 会員になったサービスの記事には登録ボタンがない
@@ -185,7 +194,8 @@ namespace MideVo.Tests
         [Fact]
         public void NewsDetail22_APushOpensTheArticleByFilenameAndAFailedFetchTellsAndCloses()
         {
-            var special = AppRun.SpecialApp();
+            // 下着のアプリ (記事の計測は「下着:」)
+            var special = AppRun.SpecialApp(3);
             using var app = SignIn(special);
             // 起動中の通知: 失敗したら知らせて閉じる
             app.Do("push 999 2 article999.json");
@@ -198,6 +208,7 @@ namespace MideVo.Tests
             Assert.StartsWith("page: NewsDetailPage", app.Screen);
             Assert.Contains("label: お知らせ詳細", app.Screen);
             Assert.Contains("web: http://127.0.0.1:" + app.Server.Port + "/web/news102.html", app.Screen);
+            Assert.True(Tracked(app, "下着:お知らせ詳細"));
             app.Do("tap IClose");
             Assert.StartsWith("page: MainPage", app.Screen);
         }
@@ -289,7 +300,7 @@ namespace MideVo.Tests
         [Fact]
         public void CouponUse24_AOneTimeCouponUsedOnAnotherPhoneAnswersUsedCoupon()
         {
-            using var app = SignIn(AppRun.SpecialApp());
+            using var app = SignIn(AppRun.SpecialApp(3));
             app.Do("tap クーポン");
             app.Do("tap 2030年12月31日 23:59 まで有効");
             UsedElsewhere(app, 1, 103);
@@ -298,6 +309,7 @@ namespace MideVo.Tests
             Assert.Contains("ALERT: ", app.Screen);
             Assert.Contains("40320", app.Screen);
             Assert.Single(Uses(app, 1));
+            Assert.True(Tracked(app, "下着:クーポン詳細"));
         }
 
         //---------------------------------------------------------------
@@ -349,6 +361,37 @@ namespace MideVo.Tests
             Assert.Contains("label: 有効期限切れ", app.Screen);
             Assert.DoesNotContain("このクーポンを使う", app.Screen);
             Assert.DoesNotContain("レジでこの画面をご提示ください。", app.Screen);
+        }
+
+        //---------------------------------------------------------------
+        // 一覧と利用の決まり
+        //---------------------------------------------------------------
+        [Fact]
+        public void ACategoryIsFetchedAgainOnlyAnHourAfterItsLastFetch()
+        {
+            var articles = new CArticles
+            {
+                LastUpdateTimeNewsNewlyALL = DateTime.UtcNow.AddHours(-2),
+                LastUpdateTimeCouponNewlyALL = DateTime.UtcNow.AddMinutes(-5),
+            };
+            Assert.True(articles.CheckUpdateTime(MenuCategoryType.NewlyALL, false));
+            Assert.False(articles.CheckUpdateTime(MenuCategoryType.NewlyALL, true));
+            Assert.True(articles.CheckUpdateTime(MenuCategoryType.NewlyGourmet, true));
+        }
+
+        [Fact]
+        public void ASaleCouponCountsDownFromItsFirstUseAndIsUsedWhenItsHoursAreOver()
+        {
+            var coupon = new CArticle { CouponbSaleHour = 24, CouponbPosCode = "POS", AcceptTime = DateTime.UtcNow.AddHours(-1), Now = DateTime.UtcNow };
+            coupon.UpdateCouponUsageInfoForLorlezo();
+            Assert.True(coupon.IsVisibleSaleCouponTimerB);
+            Assert.StartsWith("残り 22:59:", coupon.CouponTimerDisplayText);
+            Assert.False(coupon.IsCouponAlreadyUsed);
+
+            coupon.AcceptTime = DateTime.UtcNow.AddHours(-25);
+            coupon.UpdateCouponUsageInfoForLorlezo();
+            Assert.False(coupon.IsVisibleSaleCouponTimerB);
+            Assert.True(coupon.IsCouponAlreadyUsed);
         }
     }
 }

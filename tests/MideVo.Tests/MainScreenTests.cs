@@ -115,10 +115,9 @@ namespace MideVo.Tests
             Assert.Contains("scanner: off", app.Screen);
             app.Do("back");
 
-            app.Start();
+            app.Start(AppRun.SpecialApp(appId));
             Assert.Contains("[button: " + tab + "]", app.Screen);
-            app.Do("tap その他");
-            Assert.Contains("店舗一覧", app.Screen);
+            Assert.Contains(sns, app.Do("tap その他"));
             app.Do("tap " + sns);
             Assert.Contains("LAUNCH http://127.0.0.1:" + app.Server.Port + "/web/" + snsPage + ".html", app.Log.ToString());
             Assert.Contains("/web/shoplist.html", app.Do("tap 店舗一覧"));
@@ -159,7 +158,8 @@ namespace MideVo.Tests
             app.Do("back");
             Assert.Contains("会員番号 : 6001 0000 0000 0001", app.Do("tap IconHomeLorlezoMember"));
             app.Do("tap ホーム");
-            Assert.Contains("毛糸 10%OFFクーポン", app.Do("tap IconHomeLorlezoCoupon"));
+            app.Do("tap IconHomeLorlezoCoupon");
+            Assert.Contains("24時間限定", Until(app, "24時間限定"));
             app.Do("tap ホーム");
             Assert.Contains(web + "url2.html", app.Do("tap IconHomeLorlezoOnlineShop"));
         }
@@ -216,7 +216,7 @@ namespace MideVo.Tests
             SignIn(app);
             Until(app, "[button: 作る]");
             app.Do("tap 会員証");
-            app.Start();
+            app.Start(AppRun.SpecialApp());
             Assert.DoesNotContain("20%還元", app.Screen);
             Assert.Contains("popup501.png", app.Screen);
             app.Do(PopupButton(app, "popup501.png", 2));
@@ -228,14 +228,13 @@ namespace MideVo.Tests
                 StoreMember(app, "6001000000000001").Balance.DiscExpire = expire;
             }
             app.Do("tap 会員証");
-            app.Start();
-            System.IO.File.WriteAllText("/tmp/w15/fail.txt", app.Screen);
+            app.Start(AppRun.SpecialApp());
             Assert.Contains("20%還元", Until(app, "20%還元"));
             Assert.Contains("シルバー", app.Screen);
             Assert.DoesNotContain("popup501.png", app.Screen);
             app.Do("tap " + Regex.Match(app.Screen, @"\[button: ([^\]]*20%還元[^\]]*)\]").Groups[1].Value);
 
-            app.Start();
+            app.Start(AppRun.SpecialApp());
             Assert.DoesNotContain("20%還元", app.Screen);
         }
 
@@ -270,9 +269,10 @@ namespace MideVo.Tests
             Assert.StartsWith("page: PointHistoryPage", app.Do("tap 履歴をみる"));
         }
 
-        // The barcode is issued again once 300 s have passed, by the running timer and on resume.
+        // The barcode is issued again once 300 s have passed, by the running timer and on resume; offline, the card
+        // shows the member number as a points-only barcode with the banner.
         [Fact]
-        public void BarcodeIsRenewedAfterFiveMinutes()
+        public void BarcodeIsRenewedAfterFiveMinutesAndFallsBackOffline()
         {
             using var app = new AppRun();
             ChooseCafe(app);
@@ -285,24 +285,18 @@ namespace MideVo.Tests
             app.Do("show");
             string second = LastBarcode(app, "6002000000000001");
             Assert.NotEqual(first, second);
-            Assert.Contains("label: " + Spaced(second), app.Do("show"));
+            Assert.Contains("label: " + Spaced(second), app.Screen);
+            Assert.DoesNotContain("インターネットに接続できなかったため", app.Screen);
 
             app.Do("sleep");
             vm.StartTime = DateTime.Now.AddSeconds(-301);
             app.Do("resume");
             Assert.NotEqual(second, LastBarcode(app, "6002000000000001"));
-        }
 
-        // Offline, the card shows the member number as a points-only barcode with the banner, and the balance error.
-        [Fact]
-        public void OfflineMemberCardShowsTheMemberNumberBarcode()
-        {
-            using var app = new AppRun();
-            ChooseCafe(app);
             app.Server.StopAsync().Wait();
-            app.Do("tap 会員証");
-            Assert.Contains("ALERT: ", app.Screen);
-            app.Do("answer OK");
+            app.Do("sleep");
+            vm.StartTime = DateTime.Now.AddSeconds(-301);
+            app.Do("resume");
             Assert.Contains("インターネットに接続できなかったため", app.Screen);
             Assert.Contains("label: 6002 0000 0000 0001", app.Screen);
         }

@@ -114,7 +114,6 @@ namespace MideVo
             }
 
             await NavigationService.NavigateAsync("/NavigationPage/MainPage");
-            MessagingCenter.Send<string>("", "LoadPopupOnMainPage");
         }
 
         /// <summary>

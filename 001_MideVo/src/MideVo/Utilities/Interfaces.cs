@@ -185,9 +185,9 @@ namespace MideVo.Utilities
         GoodsFavoriteOff,        
 
         /// <summary>
-        /// 画面表示(イベントではない)
+        /// 画面表示(イベントではない): 画面表示の送信は NotEvent で渡される
         /// </summary>
-        ScreenView,
+        ScreenView = NotEvent,
     }
 
     /// <summary>

@@ -119,9 +119,10 @@ namespace MideVo.ViewModels
                 await DataManager.SaveAsync();
             });
             //--- V1ログイン状態
-            Command007 = new DelegateCommand(() => PlatformService.DebugForSettingV1Login1(CardKeyNumber(), CardSecret));
-            Command008 = new DelegateCommand(() => PlatformService.DebugForSettingV1Login2(CardKeyNumber(), CardSecret));
-            Command009 = new DelegateCommand(() => PlatformService.DebugForSettingV1Login3());
+            // 情報欄の V1 の値を読み直す
+            Command007 = new DelegateCommand(() => { PlatformService.DebugForSettingV1Login1(CardKeyNumber(), CardSecret); RaisePropertyChanged(nameof(V1UserInfoService)); });
+            Command008 = new DelegateCommand(() => { PlatformService.DebugForSettingV1Login2(CardKeyNumber(), CardSecret); RaisePropertyChanged(nameof(V1UserInfoService)); });
+            Command009 = new DelegateCommand(() => { PlatformService.DebugForSettingV1Login3(); RaisePropertyChanged(nameof(V1UserInfoService)); });
             //--- ログイン情報の連携済みフラグ
             Command010 = new DelegateCommand(async () =>
             {

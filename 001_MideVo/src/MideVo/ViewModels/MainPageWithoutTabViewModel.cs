@@ -240,6 +240,15 @@ namespace MideVo.ViewModels
                     await CategoryTapped(DataManager.CurrentMenuCategoryType);
                     break;
 
+                // 作る・アイテムは先頭のコンテンツを表示する（タブで開いた時と同じ）
+                case ScreenType.LorlezoCreate:
+                    CommandTapChangeLorlezoContent.Execute("handmade");
+                    break;
+
+                case ScreenType.LorlezoItem:
+                    CommandTapChangeLorlezoContent.Execute("shinjuku");
+                    break;
+
                 case ScreenType.LorlezoCoupon:
                     await CategoryTapped(DataManager.CurrentMenuCategoryType);
                     break;

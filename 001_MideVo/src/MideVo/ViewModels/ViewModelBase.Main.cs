@@ -753,11 +753,11 @@ namespace MideVo.ViewModels
         }
 
         /// <summary>
-        /// 1秒ごとに時刻を更新し、300秒ごとにバーコードを取り直す
+        /// 1秒ごとに時刻を更新し、300秒ごとにバーコードを取り直す（未ログインでも動かし、ログインした次の秒に取る）
         /// </summary>
         public async Task StartTimerForMember()
         {
-            if (IsTimerRunning || string.IsNullOrEmpty(DataManager.SelectedService.MemberNumber))
+            if (IsTimerRunning)
             {
                 return;
             }
