@@ -337,6 +337,7 @@ namespace MideVo.Models
                     await photo0.DownloadFileIfNeedAsync();
                 }
                 ImageSource source0 = (ImageSource)photo0.FilePath;
+                ShopImages[i].ImageSource = source0;   // 写真ビューアーでも同じ画像
 
                 // 右側飾り
                 i++;
@@ -350,6 +351,7 @@ namespace MideVo.Models
                         await photo1.DownloadFileIfNeedAsync();
                     }
                     source1 = (ImageSource)photo1.FilePath;
+                    ShopImages[i].ImageSource = source1;
                 }
                 PairPhoto pair = new PairPhoto()
                 {

@@ -165,7 +165,14 @@ namespace MideVo.ViewModels
             CommandTapCouponArticle = new DelegateCommand<CArticle>(CTapCouponArticle);
             CommandTapFavoriteArticle = new DelegateCommand<CArticle>(CTapFavoriteArticle);
             CommandTapFavoriteCoupon = new DelegateCommand<CArticle>(CTapFavoriteCoupon);
-            CommandTapBlogArticle = new DelegateCommand<CBlogArticle>(async (article) => await OpenModalView("NavigationPage/WebPage?blogid=" + article.BlogArticleId));
+            // ブログも同じく、奇数件の一覧の最後の行の右側の空き枠（BlogArticleId 0）は何もしない
+            CommandTapBlogArticle = new DelegateCommand<CBlogArticle>(async (article) =>
+            {
+                if (article.BlogArticleId > 0)
+                {
+                    await OpenModalView("NavigationPage/WebPage?blogid=" + article.BlogArticleId);
+                }
+            });
             CommandTapFavoriteBlog = new DelegateCommand<CBlogArticle>(CTapFavoriteBlog);
             CommandTapHomeImage = new DelegateCommand<string>((siteUri) =>
             {
@@ -435,6 +442,10 @@ namespace MideVo.ViewModels
 
         private async void CTapFavoriteBlog(CBlogArticle article)
         {
+            if (article.BlogArticleId == 0)
+            {
+                return;
+            }
             DataManager.CurrentBlogArticles.ToggleBlogsFavoriteOnOff(article);
             if (DataManager.IsCurrentBlogTypeFav)
             {
