@@ -40,10 +40,12 @@ namespace MideVo.ApiServer
 
     public static class ApiServerHost
     {
-        /// <summary>Starts the server on 127.0.0.1:port (0 = a free port), seeded from seedPath (default: seed.json beside the assembly).</summary>
-        public static RunningApiServer Start(int port = 5080, string seedPath = null)
+        /// <summary>Starts the server on 127.0.0.1:port (0 = a free port), seeded from seedPath (default: seed.json beside the assembly),
+        /// or from statePath where that file exists; with statePath, each call writes the store back to it.</summary>
+        public static RunningApiServer Start(int port = 5080, string seedPath = null, string statePath = null)
         {
-            var store = Store.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            var store = Store.Load(statePath != null && File.Exists(statePath) ? statePath : seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            store.StatePath = statePath;
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();
             builder.WebHost.UseKestrel(o => o.Listen(IPAddress.Loopback, port));
@@ -62,7 +64,8 @@ namespace MideVo.ApiServer
         {
             int i = Array.IndexOf(args, "--port");
             int port = i >= 0 && i + 1 < args.Length ? int.Parse(args[i + 1]) : 5080;
-            using (var server = ApiServerHost.Start(port))
+            int j = Array.IndexOf(args, "--state");
+            using (var server = ApiServerHost.Start(port, null, j >= 0 && j + 1 < args.Length ? args[j + 1] : null))
             {
                 Console.WriteLine($"listening on http://127.0.0.1:{server.Port}");
                 server.App.WaitForShutdown();
@@ -124,6 +127,7 @@ namespace MideVo.ApiServer
                         status = error.Status;
                         result = new ErrResponce { result = error.Result, message = error.Message };
                     }
+                    store.Save();
                 }
                 await call.Write(status, result);
             });

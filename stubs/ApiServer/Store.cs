@@ -159,6 +159,7 @@ namespace MideVo.ApiServer
         public List<JObject> TrackingEvents = new List<JObject>();
 
         private readonly Random random = new Random();
+        [JsonIgnore] public string StatePath;     // where Save writes the store (null: nowhere)
 
         public static Store Load(string path)
         {
@@ -200,6 +201,16 @@ namespace MideVo.ApiServer
             Blank<DorrenorECSalesList>(s.Members.SelectMany(m => m.EcOrders));
             Blank<DorrenorECSalesListDetail>(s.Members.SelectMany(m => m.EcOrders).SelectMany(o => o.detail));
             return s;
+        }
+
+        /// <summary>Writes the whole store to StatePath, which Load then reads as it reads seed.json.</summary>
+        public void Save()
+        {
+            if (StatePath != null)
+            {
+                File.WriteAllText(StatePath + ".tmp", JsonConvert.SerializeObject(this, Settings));
+                File.Move(StatePath + ".tmp", StatePath, true);
+            }
         }
 
         private static void Blank<T>(IEnumerable<T> records)

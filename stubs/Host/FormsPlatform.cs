@@ -38,7 +38,10 @@ namespace MideVo.Host
 
         public string RuntimePlatform => Device.Android;
 
-        public void BeginInvokeOnMainThread(Action action) => loop.Post(_ => action(), null);
+        public void BeginInvokeOnMainThread(Action action) => loop.Post(_ => action(), null, IsAnimation(action.Method.DeclaringType?.FullName ?? ""));
+
+        // Forms のアニメーションと時計が UI スレッドに回す仕事
+        static bool IsAnimation(string type) => type.StartsWith("Xamarin.Forms.AnimationExtensions") || type.StartsWith("Xamarin.Forms.Internals.Ticker");
 
         public Ticker CreateTicker() => new LoopTicker(loop);
 
@@ -104,7 +107,7 @@ namespace MideVo.Host
                 }
                 SendSignals(-1);
                 return true;
-            });
+            }, true);
         }
 
         protected override void DisableTimer() => generation++;

@@ -1,6 +1,7 @@
 // Stands in for Android's main thread and its looper: one queue of work that the app's main-thread code
 // (BeginInvokeOnMainThread, awaits on the main thread, Device.StartTimer ticks) runs from, pumped by the
-// thread that drives the host, and a wait until the app has settled after each step.
+// thread that drives the host, and a wait until the app has settled after each step. Work that an animation's
+// clock posts (the continuations of awaited animations) runs like the rest but does not hold a step back.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -23,14 +24,15 @@ namespace MideVo.Host
             public long Due;
             public TimeSpan Interval;
             public Func<bool> Callback;
+            public bool Animation;
         }
 
-        readonly Queue<(SendOrPostCallback, object)> queue = new Queue<(SendOrPostCallback, object)>();
+        readonly Queue<(SendOrPostCallback, object, bool)> queue = new Queue<(SendOrPostCallback, object, bool)>();
         readonly List<Tick> timers = new List<Tick>();
         readonly AutoResetEvent wake = new AutoResetEvent(false);
         readonly List<string> errors = new List<string>();
         readonly TextWriter log;
-        bool stopped;
+        bool stopped, inAnimation;
 
         public int ThreadId = Environment.CurrentManagedThreadId;
 
@@ -42,13 +44,18 @@ namespace MideVo.Host
 
         static long Now => Environment.TickCount64;
 
-        public override void Post(SendOrPostCallback d, object state)
+        public override void Post(SendOrPostCallback d, object state) => Post(d, state, false);
+
+        /// <summary>
+        /// animation: アニメーションの仕事 (ここでアニメーションの仕事を回している間に投稿されたものも)
+        /// </summary>
+        public void Post(SendOrPostCallback d, object state, bool animation)
         {
             lock (queue)
             {
                 if (!stopped)
                 {
-                    queue.Enqueue((d, state));
+                    queue.Enqueue((d, state, animation || inAnimation && Environment.CurrentManagedThreadId == ThreadId));
                 }
             }
             wake.Set();
@@ -56,13 +63,13 @@ namespace MideVo.Host
 
         public override SynchronizationContext CreateCopy() => this;
 
-        public void AddTimer(TimeSpan interval, Func<bool> callback)
+        public void AddTimer(TimeSpan interval, Func<bool> callback, bool animation = false)
         {
             lock (timers)
             {
                 if (!stopped)
                 {
-                    timers.Add(new Tick { Due = Now + (long)interval.TotalMilliseconds, Interval = interval, Callback = callback });
+                    timers.Add(new Tick { Due = Now + (long)interval.TotalMilliseconds, Interval = interval, Callback = callback, Animation = animation });
                 }
             }
             wake.Set();
@@ -103,23 +110,27 @@ namespace MideVo.Host
         }
 
         /// <summary>
-        /// 溜まった仕事と時間の来たタイマーを実行する。投稿された仕事があれば true
+        /// 溜まった仕事と時間の来たタイマーを実行する。アニメーションの時計から来たもの以外の投稿された仕事があれば true
         /// </summary>
         bool RunDue()
         {
             int n;
+            bool busy = false;
             lock (queue)
             {
                 n = queue.Count;
             }
             for (int i = 0; i < n; i++)
             {
-                (SendOrPostCallback d, object state) w;
+                (SendOrPostCallback d, object state, bool animation) w;
                 lock (queue)
                 {
                     w = queue.Dequeue();
                 }
+                busy |= !w.animation;
+                inAnimation = w.animation;
                 Run(() => w.d(w.state));
+                inAnimation = false;
             }
             var due = new List<Tick>();
             lock (timers)
@@ -129,7 +140,9 @@ namespace MideVo.Host
             foreach (var t in due)
             {
                 bool again = false;
+                inAnimation = t.Animation;
                 Run(() => again = t.Callback());
+                inAnimation = false;
                 lock (timers)
                 {
                     if (again)
@@ -142,7 +155,7 @@ namespace MideVo.Host
                     }
                 }
             }
-            return n > 0;
+            return busy;
         }
 
         void Wait(int maxMs)
@@ -159,7 +172,7 @@ namespace MideVo.Host
         }
 
         /// <summary>
-        /// アプリが落ち着くまで回す: 投稿された仕事・通信中の要求・Task.Delay の待ちがなくなって QuietMs 経つまで (最大 CapMs)
+        /// アプリが落ち着くまで回す: 投稿された仕事 (アニメーションの続きを除く)・通信中の要求・Task.Delay の待ちがなくなって QuietMs 経つまで (最大 CapMs)
         /// </summary>
         public void Settle()
         {

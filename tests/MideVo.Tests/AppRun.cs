@@ -16,7 +16,7 @@ namespace MideVo.Tests
     /// </summary>
     public sealed class AppRun : IDisposable
     {
-        public RunningApiServer Server { get; }
+        public RunningApiServer Server { get; private set; }
         public string DataDirectory { get; }
         public HostSession Session { get; private set; }
         public StringWriter Log { get; } = new StringWriter();
@@ -60,6 +60,13 @@ namespace MideVo.Tests
                 Log = Log,
             });
             Screen = Session.Show();
+        }
+
+        /// <summary>Stops the server and starts it again from the file it kept its store in (stubs/start's $MIDEVO_HOME/server.json).</summary>
+        public void RestartServer(string statePath)
+        {
+            Server.Dispose();
+            Server = ApiServerHost.Start(0, null, statePath);
         }
 
         /// <summary>The special app of service 1 (AppId 2, or 3 for the other brand).</summary>

@@ -1,14 +1,14 @@
 // Stands in for CardsView (assembly PanCardView): CardsView / CarouselView, only the members MideVo's XAML
 // uses. There is no swiping or slide show without a renderer: the view shows the item at SelectedIndex
 // (made from ItemTemplate) and raises ItemAppearing / ItemAppearingCommand each time an item is shown.
-using System;
 using System.Collections;
 using System.Windows.Input;
+using PanCardView.EventArgs;
 using Xamarin.Forms;
 
-namespace PanCardView
+namespace PanCardView.EventArgs
 {
-    public class ItemAppearingEventArgs : EventArgs
+    public class ItemAppearingEventArgs : System.EventArgs
     {
         public ItemAppearingEventArgs(int index, object item)
         {
@@ -19,7 +19,10 @@ namespace PanCardView
         public int Index { get; }
         public object Item { get; }
     }
+}
 
+namespace PanCardView
+{
     public delegate void CardsViewItemAppearingHandler(CardsView view, ItemAppearingEventArgs args);
 
     /// <summary>

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using FenmeTra;
 using MideVo.Models;
 using MideVo.Utilities;
-using PanCardView;
+using PanCardView.EventArgs;
 using Prism.Commands;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
