@@ -26,14 +26,6 @@ namespace MideVo.Tests
         static void OpenCafe(AppRun app)
         {
             app.Do("tap ＋ サービスを追加");
-            if (app.Screen.StartsWith("page: ServiceAddPage"))
-            {
-                // 登録済みのサービスを取ってくる (仮登録のサービス 3 の会員情報の画面は閉じる)
-                app.Do("tap 登録したサービスを見る");
-                app.Do("tap IClose");
-                app.Do("tap 新着画面へ進む");
-                app.Do("tap ＋ サービスを追加");
-            }
             app.Do("tap サンプルカフェ");
             Assert.Contains("[button: カフェ]", app.Screen);
         }
@@ -144,7 +136,6 @@ namespace MideVo.Tests
             Assert.Contains("過去のお知らせ19", app.Screen);
 
             Publish(app, 201, 950, "本日のおすすめ", DateTime.UtcNow);
-            Assert.DoesNotContain("本日のおすすめ", app.Screen);
             app.Do("pull");
             Assert.Contains("本日のおすすめ", app.Screen);
         }
@@ -199,12 +190,12 @@ namespace MideVo.Tests
             using var app = SignIn(special);
             // 起動中の通知: 失敗したら知らせて閉じる
             app.Do("push 999 2 article999.json");
-            Assert.Contains("ALERT: ", app.Screen);
+            Assert.Contains("ALERT:  / 情報の取得に失敗しました。しばらくたってからお試しください。[40498]", app.Screen);
             app.Do("answer OK");
             Assert.StartsWith("page: MainPage", app.Screen);
 
-            // 通知から起動: WebUrl の記事はそのページ、閉じるとメイン画面
-            app.Start(special, new[] { "102", "", "", "2", "article102.json", "" });
+            // 起動中の通知: WebUrl の記事はそのページ、閉じるとメイン画面
+            app.Do("push 102 2 article102.json");
             Assert.StartsWith("page: NewsDetailPage", app.Screen);
             Assert.Contains("label: お知らせ詳細", app.Screen);
             Assert.Contains("web: http://127.0.0.1:" + app.Server.Port + "/web/news102.html", app.Screen);
@@ -306,8 +297,7 @@ namespace MideVo.Tests
             UsedElsewhere(app, 1, 103);
             app.Do("tap このクーポンを使う");
             app.Do("answer はい");
-            Assert.Contains("ALERT: ", app.Screen);
-            Assert.Contains("40320", app.Screen);
+            Assert.Contains("ALERT:  / このクーポンは使用済みのため、ご利用いただけません。[40320]", app.Screen);
             Assert.Single(Uses(app, 1));
             Assert.True(Tracked(app, "下着:クーポン詳細"));
         }

@@ -35,7 +35,7 @@ namespace MideVo.Tests
         static void ChooseCafe(AppRun app)
         {
             SignIn(app);
-            foreach (var c in new[] { "tap サービスを追加", "tap 登録したサービスを見る", "tap IClose", "tap 新着画面へ進む", "tap サービスを追加", "tap サンプルカフェ" })
+            foreach (var c in new[] { "tap サービスを追加", "tap サンプルカフェ" })
             {
                 app.Do(c);
             }
@@ -183,7 +183,7 @@ namespace MideVo.Tests
         }
 
         // Job 28: 作る switches its sections (web pages, the channel); the channel lists the playlists as tabs, pages by token; a video opens outside.
-        // アイテム from the menu opens its first section.
+        // アイテム from the menu switches to its tab, on its first section.
         [Fact]
         public void CreateSectionsAndChannelPlaylistsPagedByToken()
         {
@@ -203,28 +203,22 @@ namespace MideVo.Tests
             Assert.Contains("LAUNCH https://www.youtube.com/watch?v=sew002", app.Log.ToString());
 
             s = Menu(app, "アイテム");
-            Assert.StartsWith("page: MainPageWithoutTab (modal)", s);
+            Assert.StartsWith("page: MainPage\n", s);
             Assert.Contains("新宿本店だより", s);
         }
 
-        // Job 28 where the service lists アイテム as a tab: its bar switches the shop blogs and the new-goods web page.
+        // Job 28: アイテム is a tab of the special app (ホーム, 会員証, クーポン, 作る, アイテム): its bar switches the shop blogs and the new-goods web page.
         [Fact]
         public void ItemTabSwitchesShopBlogsAndNewGoodsPage()
         {
             using var app = new AppRun(AppRun.SpecialApp());
-            lock (app.Server.Store)
-            {
-                var screens = (JArray)app.Server.Store.Service(1).Apps.First(a => (int)a["AppId"] == 2)["Screens"];
-                var item = screens.First(x => (int)x["ScreenType"] == (int)ScreenType.LorlezoItem);
-                item.Remove();
-                screens.Insert(1, item);                           // ホーム, アイテム, 会員証, お知らせ, クーポン
-            }
             SignIn(app);
             var s = app.Do("tap アイテム");
             Assert.Contains("新宿本店だより", s);
             Assert.Contains("町田店だより", app.Do("tap 町田"));
             Assert.Contains("バイヤーのおすすめ", app.Do("tap バイヤー"));
             Assert.Matches(@"web: http://127\.0\.0\.1:\d+/web/url8\.html", app.Do("tap 新着商品"));
+            Assert.Contains("新宿本店だより", app.Do("tap 新宿"));
         }
 
         // Job 29: scanned JANs come first in the history (kept after a restart), a favourite shows in ♡お気に入り,

@@ -18,11 +18,6 @@ namespace MideVo.Tests
             app.Do("type PIN（ハイフン不要）またはパスワード 1234");
             app.Do("tap 利用規約に同意してログイン");
             app.Do("tap サービスを追加");
-            app.Do("tap 登録したサービスを見る");    // fetches the user's services (and opens service 3's temporary member)
-            app.Do("show");
-            app.Do("tap IClose");
-            app.Do("back");
-            app.Do("tap サービスを追加");
             app.Do("tap サンプルカフェ");
             app.Do("tap 会員証");
             return app;

@@ -27,10 +27,6 @@ namespace MideVo.Tests
         {
             SignIn(app);
             app.Do("tap サービスを追加");
-            app.Do("tap 登録したサービスを見る");
-            app.Do("tap IClose");
-            app.Do("tap 新着画面へ進む");
-            app.Do("tap サービスを追加");
             app.Do("tap サンプルカフェ");
             Until(app, "[button: ホーム]");
         }
@@ -190,6 +186,7 @@ namespace MideVo.Tests
         [Fact]
         public void PopupChoiceTakesTheLeastReadThenTheLowestId()
         {
+            // A pop-up reads the running app's resources (its file server's address).
             using var app = new AppRun();
             CPopup P(int service, int id, int count, int read, int days) =>
                 new CPopup { ServiceId = service, ArticleId = id, PopupCount = count, ReadCount = read, Expire = DateTime.UtcNow.AddDays(days) };

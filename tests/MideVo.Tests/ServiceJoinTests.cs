@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using FenmeTra;
@@ -43,9 +44,9 @@ namespace MideVo.Tests
             }
         }
 
-        // Hanako signs in; the service bar (no service yet) leads through ServiceAddPage to ServiceSelectPage.
+        // Hanako signs in; the sign-in fetched her services, so the service bar (no service chosen yet) opens ServiceSelectPage.
         static string HanakoToServiceSelect(AppRun app) => Go(app, "type ユーザー番号 " + Hanako, "type PIN 1234", "tap 利用規約に同意してログイン",
-            "tap ＋ サービスを追加", "tap 登録したサービスを見る", "tap IClose", "back", "tap ＋ サービスを追加");
+            "tap ＋ サービスを追加");
 
         static string FillNameAndMail(AppRun app, string mail) =>
             Go(app, "type 姓 山田", "type 名 太郎", "type セイ ヤマダ", "type メイ タロウ", "type メールアドレス " + mail, "tap 確認する", "tap 登録する");
@@ -125,7 +126,19 @@ namespace MideVo.Tests
         public void ShopServiceAndOldCardCodesLeadToTheirService()
         {
             using var app = new AppRun();
+            // The bar opens ServiceAddPage only while the app knows none of the user's services: she signs in while
+            // the server lists none of hers, then the shop registers her again.
+            List<Member> hers;
+            lock (app.Server.Store)
+            {
+                hers = app.Server.Store.Members.FindAll(m => m.UserNumber == Hanako);
+                hers.ForEach(m => m.Withdrawn = true);
+            }
             Go(app, "type ユーザー番号 " + Hanako, "type PIN 1234", "tap 利用規約に同意してログイン", "tap ＋ サービスを追加");
+            lock (app.Server.Store)
+            {
+                hers.ForEach(m => m.Withdrawn = false);
+            }
             var s = Go(app, "tap カメラで読み取る", "scan 2409999999999");
             Assert.Contains("[40304]", s);
             Assert.StartsWith("page: ServiceAddPage", Go(app, "answer OK"));
@@ -182,12 +195,16 @@ namespace MideVo.Tests
         }
 
         // Job 8: the list holds the user's services of this app; an unregistered one opens its form, a
-        // registered one becomes the service of the main page, kept over a restart; "新着" leaves it.
+        // registered one becomes the service of the main page, kept over a restart; "新着" leaves it, the bar goes
+        // back to it, and the bar of the active service opens the list again. (Job 22: after the sign-in, an
+        // article of a service the user has offers no 会員登録する.)
         [Fact]
         public void ChoosingAServiceRebuildsTheMainPageForIt()
         {
             using var app = new AppRun();
-            var s = HanakoToServiceSelect(app);
+            Go(app, "type ユーザー番号 " + Hanako, "type PIN 1234", "tap 利用規約に同意してログイン");
+            Assert.DoesNotContain("会員登録する", Go(app, "tap 東京駅前店"));
+            var s = Go(app, "tap IClose", "tap ＋ サービスを追加");
             Assert.StartsWith("page: ServiceSelectPage", s);
             Assert.Contains("  - サンプルカフェ", s);
             Assert.Contains("  - サンプル書店", s);
@@ -206,6 +223,8 @@ namespace MideVo.Tests
             app.Start();
             Assert.Contains("[button: 会員証]", app.Screen);
             Assert.Contains("[button: カフェ]", app.Screen);
+            Assert.StartsWith("page: ServiceSelectPage", Go(app, "tap カフェ"));
+            Assert.StartsWith("page: MemberEditPage", Go(app, "tap サンプル書店"));
         }
 
         // Job 9: shop follows are toggled and saved; the follow tabs then show only what the followed
@@ -241,7 +260,7 @@ namespace MideVo.Tests
                 MemberOf(app, Hanako, 3).RegisterStatus = (int)RegisterStatus.Registerd;
             }
             var s = Go(app, "type ユーザー番号 " + Hanako, "type PIN 1234", "tap 利用規約に同意してログイン",
-                "tap ＋ サービスを追加", "tap 登録したサービスを見る", "back", "tap ＋ サービスを追加", "tap サンプル書店", "tap その他", "tap 書店の情報と設定", "tap 変更#2");
+                "tap ＋ サービスを追加", "tap サンプル書店", "tap その他", "tap 書店の情報と設定", "tap 変更#2");
             Assert.StartsWith("page: FollowSelectPage", s);
             s = Go(app, "tap 都内", "tap 多摩", "tap 設定を変更する");
             Assert.StartsWith("page: SettingServicePage", s);
@@ -254,7 +273,7 @@ namespace MideVo.Tests
             }
             s = Go(app, "tap 設定を変更する");
             Assert.StartsWith("page: FollowSelectPage", s);
-            Assert.Contains("ALERT: ", s);
+            Assert.Contains("ALERT:  / 会員の確認ができませんでした。[40312]", s);
         }
 
         // The form's rules: one item per FieldTarget at the index of its value (the selection page looks

@@ -83,8 +83,8 @@ namespace MideVo.Tests
             Assert.StartsWith("page: MainPage\n", Go(app, "tap IClose"));
         }
 
-        // Job 2 rules: a token sent while signed in is put to the server; a pop-up notification opens nothing; a missing
-        // article shows the server's error; a notification does not pass the sign-in.
+        // Job 2 rules: a token sent while signed in is put to the server; a pop-up notification opens nothing; a
+        // notification does not pass the sign-in.
         [Fact]
         public void PushRoutingFollowsTheArticleTypeAndTheSignIn()
         {
@@ -97,9 +97,6 @@ namespace MideVo.Tests
             Assert.True(Eventually(() => Store(app, s => s.User(Hanako).DeviceToken) == token));
 
             Assert.StartsWith("page: MainPage\n", Go(app, "push 501 8 article501.json"));
-            var screen = Go(app, "push 999 2 article999.json");
-            Assert.Contains("ALERT:  / 情報の取得に失敗しました。しばらくたってからお試しください。[40498]", screen);
-            Assert.StartsWith("page: MainPage\n", Go(app, "answer OK"));
         }
 
         // Job 31: a web tab, a menu page and a home image open in the app with their URLs (a query's "&" kept), a blog
@@ -168,8 +165,8 @@ namespace MideVo.Tests
             Assert.Contains("label: " + Store(app, s => s.V1Accounts[0].ResetCode) + "\n", screen);
         }
 
-        // Job 33: the app settings show the account; a new mail is stored by the server, a taken one is refused, an
-        // empty one asks first and shows 未登録; the links open the terms, FAQ and copyright pages.
+        // Job 33: the app settings show the account; a new mail is stored by the server, a taken one is refused and the
+        // settings keep the stored one, an empty one asks first and shows 未登録; the links open the terms, FAQ and copyright pages.
         [Fact]
         public void AppSettingsShowTheAccountAndChangeTheMail()
         {
@@ -187,7 +184,8 @@ namespace MideVo.Tests
 
             Go(app, "tap 変更", "type メールアドレス taken@example.com");
             Assert.Contains("ALERT:  / メールアドレスは既に使用されています。[40310]", Go(app, "tap 変更"));
-            Go(app, "answer OK", "type メールアドレス");
+            Assert.Contains("label: hana2@example.com\n", Go(app, "answer OK", "back"));
+            Go(app, "tap 変更", "type メールアドレス");
             Assert.Contains("よろしいですか。 / [はい] [いいえ]", Go(app, "tap 変更"));
             Go(app, "answer はい");
             Assert.Contains("label: 登録メールアドレス\nlabel: 未登録\n", Go(app, "answer OK"));

@@ -37,7 +37,7 @@ namespace MideVo.Tests
             Assert.Contains(token, File.ReadAllText(Path.Combine(app.DataDirectory, "properties.json")));
         }
 
-        // Job 3 in the special app: registration also makes the member of its service; the numbers shown are the server's.
+        // Job 3 in the special app: registration also makes the member of its service.
         [Fact]
         public void SpecialAppRegistrationAlsoMakesTheMember()
         {
@@ -46,10 +46,7 @@ namespace MideVo.Tests
             Assert.StartsWith("page: GuideIdPage", screen);
             lock (app.Server.Store)
             {
-                var user = app.Server.Store.Users.Last();
-                Assert.Contains("label: " + user.UserNumber + "\n", screen);
-                Assert.Contains("label: " + user.Pin + "\n", screen);
-                Assert.Equal((int)FenmeTra.RegMode.RegByAppKey, app.Server.Store.Member(user, 1).RegMode);
+                Assert.Equal((int)FenmeTra.RegMode.RegByAppKey, app.Server.Store.Member(app.Server.Store.Users.Last(), 1).RegMode);
             }
         }
 

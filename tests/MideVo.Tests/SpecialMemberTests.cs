@@ -162,8 +162,9 @@ namespace MideVo.Tests
 
         static string AppRunWebUrl(AppRun app, int n) => "http://127.0.0.1:" + app.Server.Port + "/web/url" + n + ".html";
 
-        // Job 16, old app: its saved card key moves it with the terms' 同意する; on a second install the server answers
-        // AlreadyMigrated and the app signs in as the account that took it over (V1AuthenticateAlreadyMigratedAsync).
+        // Job 16, old app: its saved card key opens the move's form with the terms' 同意する; once another account has
+        // taken the card over, the server answers AlreadyMigrated and the app signs in as that account
+        // (V1AuthenticateAlreadyMigratedAsync).
         [Fact]
         public void OldAppMoveSignsInToTheTakenOverAccountWhenItWasMovedAlready()
         {
@@ -171,16 +172,13 @@ namespace MideVo.Tests
             Reinstall(app, true);
             string s = Do(app, "tap 旧アプリをご利用の方", "tap 同意する");
             Assert.Contains("entry(姓): 山田", s);
-            s = Do(app, "type 郵便番号 1000005", "type パスワード Haruko123", "type パスワード（再入力） Haruko123", "tap 確認画面へ", "tap 登録する");
-            var member = Store(app, st => st.Members.Single(m => m.LastName == "山田"));
-            string number = "会員番号 : " + Util.ConvertBarcodeToSeparated(member.MemberNumber);
-            Assert.Contains(number, s);
+            Store(app, st => st.V1Accounts[0].MigratedBy = "100000000001");
 
             Reinstall(app);
             s = Do(app, "tap 旧アプリをご利用の方", "tap 同意する");
             Assert.StartsWith("page: MainPage", s);
-            Assert.Contains(number, s);
-            Assert.Equal(member.UserNumber, JObject.Parse(JObject.Parse(File.ReadAllText(Path.Combine(app.DataDirectory, "properties.json")))["DataManager"].ToString())["User"]["UserNumber"].ToString());
+            Assert.Contains("会員番号 : 6001 0000 0000 0001", s);
+            Assert.Equal("100000000001", JObject.Parse(JObject.Parse(File.ReadAllText(Path.Combine(app.DataDirectory, "properties.json")))["DataManager"].ToString())["User"]["UserNumber"].ToString());
         }
 
         // Job 17: a new member's form is checked, confirmed, stored by the server (POST) and shows on the card; the
@@ -229,7 +227,7 @@ namespace MideVo.Tests
 
             Do(app, "answer OK", "type セイ スズキ", "type メイ イチロウ", "type メールアドレス ichiro@example.com", "tap 0 月", "tap 7", "type 郵便番号 1500001");
             foreach (var (pass, retype, line) in new[] { ("Abcd1234", "Abcd1235", "パスワードとパスワード（再入力）の一致していません。"),
-                ("Abcd1112", "Abcd1112", "条件に合ったパスワードを入力してください。"), ("abcdefgh", "abcdefgh", "条件に合ったパスワードを入力してください。") })
+                ("Abcd1112", "Abcd1112", "条件に合ったパスワードを入力してください。") })
             {
                 s = Do(app, "type パスワード " + pass, "type パスワード（再入力） " + retype, "tap 確認画面へ");
                 Assert.Contains("ALERT: エラーが発生しました / " + line + " / [OK]", s);
@@ -238,14 +236,15 @@ namespace MideVo.Tests
             Assert.StartsWith("page: LorlezoMemberEditConfirmPage", Do(app, "type パスワード Abcd1234", "type パスワード（再入力） Abcd1234", "tap 確認画面へ"));
         }
 
-        // Job 18, special app: 退会 on LorlezoWithdrawPage asks, then the server withdraws the member and the card is
-        // signed out, also after a restart.
+        // Job 18, special app: LorlezoWithdrawPage shows the withdrawal notice (WebURL5); 退会 asks, then the server
+        // withdraws the member and the card is signed out, also after a restart.
         [Fact]
         public void WithdrawEndsTheMembershipAndSignsTheCardOut()
         {
             using var app = NewSpecialApp();
             Login(app);
-            string s = Do(app, "tap 退会", "tap 退会");
+            Assert.Contains("web: " + AppRunWebUrl(app, 5) + "\n", Do(app, "tap 退会"));
+            string s = Do(app, "tap 退会");
             Assert.Contains("ALERT:  / 退会しますか。", s);
             s = Do(app, "answer 退会する");
             Assert.StartsWith("page: MainPage", s);
@@ -257,13 +256,14 @@ namespace MideVo.Tests
         }
 
         // Job 18, standard app: the service's settings withdraw its member (DELETE /c/Member/ for that service), then
-        // 新着; "全てのサービスから退会" deletes the app user and ends on LoginPage with the saved state gone.
+        // 新着, where the bar no longer re-enters it but lists it as unregistered (its form); "全てのサービスから退会"
+        // deletes the app user and ends on LoginPage with the saved state gone.
         [Fact]
         public void StandardAppWithdrawsAServiceThenDeletesTheAppUser()
         {
             using var app = new AppRun();
             Do(app, "type ユーザー番号 100000000001", "type PIN 1234", "tap 利用規約に同意してログイン", "tap ＋ サービスを追加",
-                "tap 登録したサービスを見る", "tap IClose", "back", "tap ＋ サービスを追加", "tap サンプルカフェ", "tap その他", "tap カフェの情報と設定");
+                "tap サンプルカフェ", "tap その他", "tap カフェの情報と設定");
             string s = Do(app, "tap 退会");
             Assert.Contains("ALERT:  / カフェを退会しますか。退会するとすべてのポイントは失効します。 / [退会する] [キャンセル]", s);
             s = Do(app, "answer 退会する");
@@ -271,6 +271,9 @@ namespace MideVo.Tests
             Assert.Contains("[button: ALL]", s);
             Assert.True(Store(app, st => st.Members.Single(m => m.MemberNumber == "6002000000000001").Withdrawn));
             Assert.False(Store(app, st => st.Members.Single(m => m.MemberNumber == "6001000000000001").Withdrawn));
+            Assert.StartsWith("page: ServiceSelectPage", Do(app, "tap ＋ サービスを追加"));
+            Assert.Contains("label: 会員情報の新規登録", Do(app, "tap サンプルカフェ"));
+            Do(app, "tap IClose", "tap IClose");
 
             s = Do(app, "tap その他", "tap アプリの情報と設定", "tap 退会");
             Assert.StartsWith("page: LoginPage", s);

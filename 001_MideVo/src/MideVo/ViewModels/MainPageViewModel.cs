@@ -205,12 +205,9 @@ namespace MideVo.ViewModels
             // CreateScreensOnTabBar.
             Task.Run(async () =>
             {
-                // 選択中サービスの詳細(S3)を更新する。専用アプリはサービスを先にAPIで取得する（初回は一覧に加わる）
+                // 選択中サービスの詳細(S3)を更新する。サービスを先にAPIで取得する（ログイン直後は一覧に加わる。専用アプリは初回）
                 bool hasService = DataManager.SelectedService.ServiceId != -1;
-                if (DataManager.AppConfig.AppType != AppTypeForService.StandardApp)
-                {
-                    await DataManager.GetServices();
-                }
+                await DataManager.GetServices();
                 if (await DataManager.UpdateSelectedService() == Result.Success && !hasService)
                 {
                     // 画面はサービスなしの保存内容で作られているので、取得したサービスで作り直す
@@ -433,6 +430,9 @@ namespace MideVo.ViewModels
             else if (DataManager.SelectedServiceIdFromMemberDeletePage != -1)
             {
                 DataManager.forDebug("ViewModel [ MainPageViewModel ] OnNavigatedTo() サービスの解除を検知");
+                // 退会したサービスは未登録に戻し、選択を外す
+                DataManager.GetServiceFromAllServices(DataManager.SelectedServiceIdFromMemberDeletePage).RegisterStatus = RegisterStatus.Unregistered;
+                DataManager.SelectedServiceId = -1;
 
                 if (CommandTapMenuNewly.CanExecute()) { CommandTapMenuNewly.Execute(); }
             }
@@ -1266,8 +1266,8 @@ namespace MideVo.ViewModels
         private async void CTapMenuServiceNameAsync()
         {
             DataManager.forDebug("COMMAND [ MainPageViewModel ] CTapMenuServiceNameAsync ServiceId : " + DataManager.SelectedServiceId.ToString(), true);
-            // サービス選択中
-            if (DataManager.SelectedServiceId > -1)
+            // サービス選択中（新着から戻る。選択中のサービスを表示中ならサービス選択画面へ）
+            if (DataManager.SelectedServiceId > -1 && !DataManager.IsServiceActive)
             {
                 await ChangeSelectedService(true);
             }

@@ -89,8 +89,7 @@ namespace MideVo.ViewModels
         /// </summary>
         private async void SubmitAsync2()
         {
-            // The local user is changed before the server call and is not reverted if the call
-            // fails.
+            string oldMail = DataManager.User.MailAddress;
             DataManager.User.MailAddress = Mail;
 
             Result result = await DataManager.User.EditUserAsync();
@@ -108,6 +107,7 @@ namespace MideVo.ViewModels
             }
             else
             {
+                DataManager.User.MailAddress = oldMail;
                 await DidGetApiErrorReslutAsync(result);
             }
         }
