@@ -97,6 +97,11 @@ namespace MideVo.Models
             {
                 this.HasValueUsePoint = true;
             }
+
+            if (this.AmountPay != 0)
+            {
+                this.HasValueAmountPay = true;
+            }
         }
 
         #region "コレクションクラスプロパティ"
