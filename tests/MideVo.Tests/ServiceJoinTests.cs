@@ -277,7 +277,8 @@ namespace MideVo.Tests
         }
 
         // The form's rules: one item per FieldTarget at the index of its value (the selection page looks
-        // items up so); gender gets the app's own choices; the answers go into the member's fields.
+        // items up so); gender's empty choices get the app's own labels; a required birth date left blank is missing;
+        // the answers go into the member's fields.
         [Fact]
         public void FormItemsSitAtTheirFieldTargetAndFillTheMember()
         {
@@ -292,7 +293,10 @@ namespace MideVo.Tests
             Assert.Equal((int)FieldTarget.ControlItem10 + 1, member.Schemas.Count);
             Assert.All(member.Schemas, x => Assert.Equal(member.Schemas.IndexOf(x), (int)x.FieldTarget));
             var g = member.Schemas[(int)FieldTarget.Gender];
-            Assert.Equal(("", "男性", "女性"), (g.Choice1, g.Choice2, g.Choice3));
+            Assert.Equal(("男性", "男性", "女性"), (g.Choice1, g.Choice2, g.Choice3));
+            var birthday = new CSchema { FieldTarget = FieldTarget.Birthday, IsRequired = IsRequired.Required };
+            birthday.UpdateAnswersWithDateYMD(0, 0, 0);
+            Assert.False(birthday.ValidateRequired());
 
             g.Answers = new System.Collections.Generic.List<int> { 2 };
             member.Schemas[(int)FieldTarget.MultipleItem1].Answers = new System.Collections.Generic.List<int> { 0, 3 };

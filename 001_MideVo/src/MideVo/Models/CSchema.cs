@@ -213,12 +213,12 @@ namespace MideVo.Models
             // 性別の場合は選択肢を設定
             if (FieldTarget.Gender == this.FieldTarget)
             {
-                // For gender the logic is inverted: server choices that are empty get the fixed
-                // labels, and choices the server did fill are cleared. For example, Choice1 null
+                // For gender, server choices that are empty get the fixed labels, and choices
+                // the server did fill are kept. For example, Choice1 null
                 // becomes "未選択".
-                this.Choice1 = string.IsNullOrEmpty(Choice1) ? "未選択" : "";
-                this.Choice2 = string.IsNullOrEmpty(Choice2) ? "男性" : "";
-                this.Choice3 = string.IsNullOrEmpty(Choice3) ? "女性" : "";
+                this.Choice1 = string.IsNullOrEmpty(Choice1) ? "未選択" : Choice1;
+                this.Choice2 = string.IsNullOrEmpty(Choice2) ? "男性" : Choice2;
+                this.Choice3 = string.IsNullOrEmpty(Choice3) ? "女性" : Choice3;
             }
         }
 
@@ -286,7 +286,7 @@ namespace MideVo.Models
             if (FieldTarget == FieldTarget.BirthMonth)
             {
                 // Any value of 0 or below counts as not entered and is stored as [0,0,0]; that
-                // list is not empty, so ValidateRequired still passes it.
+                // list is not empty, but ValidateRequired treats a zero year as not entered.
                 if ((year <= 0) || (month <= 0))
                 {
                     // 未入力
@@ -368,13 +368,13 @@ namespace MideVo.Models
                     }
                     break;
                 case FieldTarget.BirthMonth:
-                    if (Answers.Count > 0)
+                    if ((Answers.Count > 0) && (Answers[0] > 0))
                     {
                         result = true;
                     }
                     break;
                 case FieldTarget.Birthday:
-                    if (Answers.Count > 0)
+                    if ((Answers.Count > 0) && (Answers[0] > 0))
                     {
                         result = true;
                     }
