@@ -885,6 +885,9 @@ namespace MideVo.Models
             CurrentArticleList = new ObservableCollection<CArticleForList>();
             CurrentCouponList = new ObservableCollection<CArticle>();
             AllLorlezoGoods = new ObservableCollection<CLorlezoGoods>();
+            HistoryLorlezoGoods = null;
+            FavoriteLorlezoGoods = null;
+            ScreensForEtcMenu = null;
             LorlezoKarte = new CLorlezoKarte();
 
             IsSpecialLogin = false;
@@ -1469,6 +1472,7 @@ namespace MideVo.Models
 
         public async Task DeleteAllHistoryLorlezoGoodsAsync()
         {
+            HistoryLorlezoGoods = null;
             // Iterates backwards so that removing an item does not shift the indexes still to be
             // visited. An item is removed only when it is neither history nor favourite.
             for (int i = AllLorlezoGoods.Count() - 1; 0 <= i; i--)
@@ -1486,6 +1490,7 @@ namespace MideVo.Models
 
         public async Task DeleteAllFavoriteLorlezoGoodsAsync()
         {
+            FavoriteLorlezoGoods = null;
             for (int i = AllLorlezoGoods.Count() - 1; 0 <= i; i--)
             {
                 var goods = AllLorlezoGoods[i];
