@@ -225,6 +225,7 @@ namespace MideVo
             if (string.IsNullOrWhiteSpace(p))
             {
                 retList.Add("未入力");
+                return retList;
             }
 
             //英数字のみ
