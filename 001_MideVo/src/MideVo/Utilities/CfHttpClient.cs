@@ -134,7 +134,8 @@ namespace MideVo.Utilities
         {
             // Goods API requests carry no extra headers. Tracking and YouTube requests get only
             // no-cache. All other endpoints get the bearer token and app key.
-            if (Endpoint == ApiEndpoint.OkGoodsOnEcbeing)
+            if (Endpoint == ApiEndpoint.OkGoodsOnEcbeing ||
+                    Endpoint == ApiEndpoint.OkGoodsOnEcbeingStg)
             {
             }
             else if (Endpoint == ApiEndpoint.OkTrackingOnBdash)
