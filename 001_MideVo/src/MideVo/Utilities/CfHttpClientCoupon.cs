@@ -33,8 +33,9 @@ namespace MideVo.Utilities
 
         public async Task<object> Put()
         {
-            // Appends the article id to the current Endpoint, so the request targets that coupon.
+            // Appends the article id to the coupons endpoint, so the request targets that coupon.
             // For example, id 42 gives the coupons endpoint followed by 42.
+            this.Endpoint = ApiEndpoint.Coupons;
             this.Endpoint += this.Parameter.ArticleId.ToString();
 
             this.SendParameter = Parameter;
