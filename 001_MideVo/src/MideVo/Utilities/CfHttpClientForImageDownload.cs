@@ -95,13 +95,21 @@ namespace MideVo.Utilities
                 }
 
                 // File.Create overwrites, so this point is reached only when no file exists.
-                using (var fileStream = System.IO.File.Create(this.FilePath))
+                try
                 {
-                    using (var stream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false))
+                    using (var fileStream = System.IO.File.Create(this.FilePath))
                     {
-                        stream.CopyTo(fileStream);
-                        fileStream.Flush();
+                        using (var stream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false))
+                        {
+                            stream.CopyTo(fileStream);
+                            fileStream.Flush();
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    System.IO.File.Delete(this.FilePath);
+                    throw;
                 }
 
                 return true;
