@@ -81,7 +81,7 @@ namespace MideVo.ViewModels
             if (cardKey > 0 && !string.IsNullOrEmpty(cardSecret))
             {
                 // V2のカードキーと秘密鍵を取得
-                var result = await DataManager.User.AuthenticateUserV1ToV2Async(cardKey, cardSecret).ConfigureAwait(false);
+                var result = await DataManager.User.AuthenticateUserV1ToV2Async(cardKey, cardSecret);
                 if (result != FenmeTra.Result.Success)
                 {
                     await DidGetApiErrorReslutAsync(result, true);
