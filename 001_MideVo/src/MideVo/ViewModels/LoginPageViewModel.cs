@@ -220,7 +220,10 @@ namespace MideVo.ViewModels
             {
                 // Runs only if CanExecute returned true. Otherwise the user stays on the login
                 // screen and sees no message.
-                moveToNext_.Execute();
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
+                {
+                    moveToNext_.Execute();
+                });
             }
         }
         /// <summary>
