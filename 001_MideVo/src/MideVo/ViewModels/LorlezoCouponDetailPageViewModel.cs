@@ -427,7 +427,10 @@ namespace MideVo.ViewModels
         {
             // Clearing the flag here means Destroy after a normal close does not mark the coupon
             // used.
-            Article.IsTappedUseCoupon = false;
+            if (Article != null)
+            {
+                Article.IsTappedUseCoupon = false;
+            }
             var commandClose = CommandCloseModal;
             // A direct open returns to the main page. A push open asks the main page to navigate
             // once the app is reactivated, and still closes the modal.
