@@ -148,7 +148,7 @@ namespace MideVo.ViewModels
         /// <summary>
         /// 画面遷移 - 遷移してきた
         /// </summary>
-        public override void OnNavigatedTo(Prism.Navigation.INavigationParameters parameters)
+        public override async void OnNavigatedTo(Prism.Navigation.INavigationParameters parameters)
         {
             DataManager.forDebug("ViewMode [MainPageOnlyShopsViewModel] OnNavigatedTo() parameters : " + parameters);
 
@@ -158,7 +158,7 @@ namespace MideVo.ViewModels
             int shopId = int.Parse((string)parameters["shopId"]);
 
             // 複数店舗？
-            if ((string)parameters["isMultipleStores"] == "false")
+            if ((string)parameters["isMultipleStores"] == "true")
             {
                 WidthOfShopsListMenu = new GridLength(1, GridUnitType.Star);
                 IsVisibleShops = true;
@@ -172,7 +172,7 @@ namespace MideVo.ViewModels
             }
 
             // サーバーからデータを取得する
-            var result = DataManager.GetTemporaryServiceWithServiceId(serviceId).Result;
+            var result = await DataManager.GetTemporaryServiceWithServiceId(serviceId);
 
             if (result != FenmeTra.Result.Success)
             {
