@@ -200,10 +200,11 @@ namespace MideVo.ViewModels
             }
 
 
-            // Data loading and building the tab bar run off the constructor thread. The tab bar
+            // Data loading and building the tab bar are posted to the main thread and run after
+            // the constructor returns. The tab bar
             // screens exist only after UpdateAll finishes, so TabTapped must stay after
             // CreateScreensOnTabBar.
-            Task.Run(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 // 選択中サービスの詳細(S3)を更新する。サービスを先にAPIで取得する（ログイン直後は一覧に加わる。専用アプリは初回）
                 bool hasService = DataManager.SelectedService.ServiceId != -1;
