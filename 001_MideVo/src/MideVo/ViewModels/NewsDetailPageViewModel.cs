@@ -96,7 +96,7 @@ namespace MideVo.ViewModels
             CommandRegisterMemberButton = new DelegateCommand(MoveToMemberEditPage);
         }
 
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             DataManager.forDebug("ViewMode [NewsDetailPageViewModel] OnNavigatingTo 1");
             // Cleared first so a previous article is not reused. With an empty filename it stays
@@ -111,15 +111,14 @@ namespace MideVo.ViewModels
                 if (parameters.ContainsKey("articleId"))
                 {
                     int articleId = int.Parse((string)parameters["articleId"]);
-                    // Blocks until the detail is fetched. The fetch awaits with
-                    // ConfigureAwait(false), so the rest of the load does not need the blocked
-                    // thread.
-                    GetDetailWithArticleIdAsync(articleId).Wait();
+                    // Waits for the detail without blocking the UI thread. The rest of the load
+                    // continues on the UI thread.
+                    await GetDetailWithArticleIdAsync(articleId);
                 }
                 else if (parameters.ContainsKey("filename"))
                 {
                     string articleFilename = (string)parameters["filename"];
-                    GetDetailWithFilenameAsync(articleFilename).Wait();
+                    await GetDetailWithFilenameAsync(articleFilename);
 
                     IsOpenOnPush = true;
                     if (parameters.ContainsKey("direct"))
@@ -208,7 +207,7 @@ namespace MideVo.ViewModels
 
             if (selectedArticle != null)
             {
-                Result result = await selectedArticle.GetNewsDetail().ConfigureAwait(false);
+                Result result = await selectedArticle.GetNewsDetail();
 
                 // Stored before the result is checked. On failure an error is shown and the page
                 // is closed.
@@ -224,7 +223,7 @@ namespace MideVo.ViewModels
 
             if (articleFilename != "")
             {
-                Result result = await selectedArticle.GetNewsDetail().ConfigureAwait(false);
+                Result result = await selectedArticle.GetNewsDetail();
 
                 DataManager.ArticleForDetailPage = selectedArticle;
                 await DidGetDetailAsync(result);
