@@ -162,10 +162,13 @@ namespace MideVo.ViewModels
                 }
                 else
                 {
-                    await DidGetApiErrorReslutAsync(result);
-                    // On an API error, or an already registered service, the modal closes and
-                    // IsAnalyzing stays false, so this scanner does not resume.
-                    CloseAsync();
+                    Device.BeginInvokeOnMainThread(async () =>
+                        {
+                            await DidGetApiErrorReslutAsync(result);
+                            // On an API error, or an already registered service, the modal closes and
+                            // IsAnalyzing stays false, so this scanner does not resume.
+                            CloseAsync();
+                        });
                 }
             }
         }
