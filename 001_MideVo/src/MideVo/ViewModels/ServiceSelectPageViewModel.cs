@@ -49,7 +49,7 @@ namespace MideVo.ViewModels
         private async Task GetServicesAsync()
         {
             IsActivityIndicator = true;
-            Result result = await DataManager.GetServices().ConfigureAwait(false);
+            Result result = await DataManager.GetServices();
 
             if (result == Result.Success)
             {
