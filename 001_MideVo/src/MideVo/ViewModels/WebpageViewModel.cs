@@ -136,8 +136,7 @@ namespace MideVo.ViewModels
             {
                 DataManager.forDebug("ViewMode [WebpageViewModel] 例外エラー : " + ex.Message);
                 DataManager.forDebug("ViewMode [WebpageViewModel] Uri : " + pUri);
-                // The alert is marshalled to the main thread because this method can run after
-                // ConfigureAwait(false) in UpdateViewFromBolgId, off the UI thread.
+                // The alert is marshalled to the main thread.
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     await DisplayAlertAsync("", Message.UriInvalid, "OK");
@@ -154,9 +153,9 @@ namespace MideVo.ViewModels
             int nServiceId = DataManager.SelectedServiceId;
             int nBlogArticleId = int.Parse(pBlogArticleId);
             CBlogArticle tmpBlogArticle = DataManager.CurrentBlogArticles.GetBlogArticleWithBlogArticleId(nBlogArticleId);
-            // ConfigureAwait(false) means everything after this line, including the property
-            // setters, may run off the UI thread.
-            var result = await tmpBlogArticle.GetBlogArticle(nServiceId, nBlogArticleId).ConfigureAwait(false);
+            // The await resumes on the calling (UI) context, so the property setters below run
+            // on the UI thread.
+            var result = await tmpBlogArticle.GetBlogArticle(nServiceId, nBlogArticleId);
             DataManager.BlogArticleForDetailPage = tmpBlogArticle;
             if (result != Result.Success)
             {
