@@ -18,8 +18,11 @@ namespace MideVo.Views.Controls
             {
                 // Waits 300 ms before placing the box at the left edge.
                 await Task.Delay(300);
-                animationBox.TranslateTo(AnimationWidth / 2 * -1, 0, 0);
-                AnimationA();
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    animationBox.TranslateTo(AnimationWidth / 2 * -1, 0, 0);
+                    AnimationA();
+                });
             });
         }
 
