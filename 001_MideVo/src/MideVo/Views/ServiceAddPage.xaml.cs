@@ -7,6 +7,8 @@ namespace MideVo.Views
     public partial class ServiceAddPage : ContentPage
     {
         private int AnimationWidth = 240;
+        private bool isActive = true;
+        private bool isRunning;
 
         public ServiceAddPage()
         {
@@ -23,12 +25,30 @@ namespace MideVo.Views
             AnimationA();
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            isActive = true;
+            if (!isRunning)
+            {
+                AnimationA();
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            isActive = false;
+            animationBox.CancelAnimations();
+        }
+
         /// <summary>
         /// AnimationA and AnimationB call each other after each 2-second sweep, so the marker keeps
-        /// moving back and forth with no stop condition.
+        /// moving back and forth while the page is shown.
         /// </summary>
         private async void AnimationA()
         {
+            isRunning = true;
             animationBox.RotateTo(0);
             // Snap to the start position before each sweep.
             animationBox.TranslationX = AnimationWidth / 2 * -1;
@@ -36,6 +56,11 @@ namespace MideVo.Views
                 animationBox.RotateTo(360, 2000),
                 animationBox.TranslateTo(AnimationWidth / 2, 0, 2000)
             );
+            if (!isActive)
+            {
+                isRunning = false;
+                return;
+            }
             AnimationB();
         }
 
@@ -47,6 +72,11 @@ namespace MideVo.Views
                 animationBox.RotateTo(-360, 2000),
                 animationBox.TranslateTo(AnimationWidth / 2 * -1, 0, 2000)
             );
+            if (!isActive)
+            {
+                isRunning = false;
+                return;
+            }
             AnimationA();
         }
     }
