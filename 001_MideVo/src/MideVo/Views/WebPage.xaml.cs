@@ -85,8 +85,10 @@ namespace MideVo.Views
         {
             if (WebViewOfMains1.Source != null)
                 WebViewOfMains1.Source = (WebViewOfMains1.Source as UrlWebViewSource).Url;
-            if (WebViewOfMains2.Source != null)
-                WebViewOfMains2.Source = (WebViewOfMains2.Source as HtmlWebViewSource);
+            if (WebViewOfMains2.Source is UrlWebViewSource urlSource2)
+                WebViewOfMains2.Source = urlSource2.Url;
+            else if (WebViewOfMains2.Source is HtmlWebViewSource htmlSource2)
+                WebViewOfMains2.Source = new HtmlWebViewSource { Html = htmlSource2.Html, BaseUrl = htmlSource2.BaseUrl };
         }
 
         void OnFavCliecked(object sender, EventArgs e)
