@@ -117,7 +117,7 @@ namespace MideVo.Droid
                 .SetPriority((int)NotificationPriority.High)
                 .SetVisibility((int)NotificationVisibility.Public)
                 .SetCategory("promo")
-                .SetFullScreenIntent(PendingIntent.GetActivity(context, 0, new Intent(), 0 ), true)
+                .SetFullScreenIntent(PendingIntent.GetActivity(context, 0, new Intent(), PendingIntentFlags.Immutable), true)
                 .SetContentIntent(pendingIntent);
 
             // The builder is keyed to NotificationDef.CHANNEL_ID, so on Android 8+ that channel
