@@ -18,9 +18,10 @@ public class ImageService : IImageService
                 return null;
             }
 
-            FileStream fileStream = new FileStream(filePath, FileMode.Create);
-            bitmap.Compress(Bitmap.CompressFormat.Png, 100, fileStream);
-            fileStream.Close();
+            MemoryStream memoryStream = new MemoryStream();
+            bitmap.Compress(Bitmap.CompressFormat.Png, 100, memoryStream);
+            memoryStream.Position = 0;
+            stream = memoryStream;
         }
         catch (System.Exception ex)
         {
