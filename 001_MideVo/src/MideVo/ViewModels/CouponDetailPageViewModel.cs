@@ -77,7 +77,7 @@ namespace MideVo.ViewModels
             IsTimerRunning = false;
         }
 
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             if (IsLoadSubscribeMessage == false)
             {
@@ -93,12 +93,12 @@ namespace MideVo.ViewModels
                 if (parameters.ContainsKey("articleId"))
                 {
                     int articleId = Int32.Parse((string)parameters["articleId"]);
-                    GetDetailWithArticleIdAsync(articleId).Wait();
+                    await GetDetailWithArticleIdAsync(articleId);
                 }
                 else if (parameters.ContainsKey("filename"))
                 {
                     string articleFilename = (string)parameters["filename"];
-                    GetDetailWithFilenameAsync(articleFilename).Wait();
+                    await GetDetailWithFilenameAsync(articleFilename);
                     this.IsOpenOnPush = true;
                     if (parameters.ContainsKey("direct"))
                     {
@@ -165,7 +165,7 @@ namespace MideVo.ViewModels
             CArticle article = DataManager.CurrentArticles.GetArticleWithArticleId(articleId);
             if (article != null)
             {
-                Result result = await article.GetCouponDetail().ConfigureAwait(false);
+                Result result = await article.GetCouponDetail();
                 DataManager.ArticleForDetailPage = article;
                 await DidGetDetailAsync(result);
             }
@@ -177,7 +177,7 @@ namespace MideVo.ViewModels
             article.ArticleFilename = articleFilename;
             if (articleFilename != "")
             {
-                Result result = await article.GetCouponDetail().ConfigureAwait(false);
+                Result result = await article.GetCouponDetail();
                 DataManager.ArticleForDetailPage = article;
                 await DidGetDetailAsync(result);
             }

@@ -74,7 +74,7 @@ namespace MideVo.ViewModels
             IsTimerRunning = false;
         }
 
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             DataManager.forDebug("ViewMode [LorlezoCouponDetailPageViewModel] OnNavigatingTo 1");
 
@@ -97,15 +97,14 @@ namespace MideVo.ViewModels
                     // Int32.Parse throws on a non-numeric or missing string. The value must arrive
                     // as a string, not an int.
                     int articleId = Int32.Parse((string)parameters["articleId"]);
-                    // Wait() blocks the UI thread until the load finishes. The awaited calls
-                    // inside use ConfigureAwait(false) partly to avoid a deadlock on the captured
-                    // context.
-                    GetDetailWithArticleIdAsync(articleId).Wait();
+                    // Waits for the detail without blocking the UI thread. The rest of the load
+                    // continues on the UI thread.
+                    await GetDetailWithArticleIdAsync(articleId);
                 }
                 else if (parameters.ContainsKey("filename"))
                 {
                     string articleFilename = (string)parameters["filename"];
-                    GetDetailWithFilenameAsync(articleFilename).Wait();
+                    await GetDetailWithFilenameAsync(articleFilename);
                     this.IsOpenOnPush = true;
                     if (parameters.ContainsKey("direct"))
                     {
@@ -123,7 +122,7 @@ namespace MideVo.ViewModels
                 if (Article.RegiBarcode != "")
                 {
                     IsVisibleOfAnimationBox = true;
-                    UpdateCouponUsageInfoAsync().Wait();
+                    await UpdateCouponUsageInfoAsync();
                 }
 
                 UpdateView();
@@ -219,7 +218,7 @@ namespace MideVo.ViewModels
             CArticle article = DataManager.CurrentArticles.GetArticleWithArticleId(articleId);
             if (article != null)
             {
-                Result result = await article.GetCouponDetail().ConfigureAwait(false);
+                Result result = await article.GetCouponDetail();
                 // The article is stored even when the detail call fails, and DidGetDetailAsync
                 // then closes the page.
                 DataManager.ArticleForDetailPage = article;
@@ -235,7 +234,7 @@ namespace MideVo.ViewModels
             // An empty filename skips the request, so the page shows an empty article.
             if (articleFilename != "")
             {
-                Result result = await article.GetCouponDetail().ConfigureAwait(false);
+                Result result = await article.GetCouponDetail();
                 DataManager.ArticleForDetailPage = article;
                 await DidGetDetailAsync(result);
             }
