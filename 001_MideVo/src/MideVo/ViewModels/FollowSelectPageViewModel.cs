@@ -66,22 +66,21 @@ namespace MideVo.ViewModels
         }
 
         /// <summary>
-        /// Blocks on .Result while loading the follow list, so navigation does not finish until the
-        /// fetch returns; a FollowMode other than the two handled leaves result at Success with
+        /// Waits for the follow list without blocking the UI thread; a FollowMode other than the two handled leaves result at Success with
         /// neither list shown.
         /// </summary>
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             var result = Result.Success;
             if (DataManager.SelectedService.ServiceDetail.FollowMode == FollowMode.CategolyFollow)
             {
                 this.IsVisibleListViewCategory = true;
-                result = DataManager.SelectedService.ServiceDetail.GetFollowCategories().Result;
+                result = await DataManager.SelectedService.ServiceDetail.GetFollowCategories();
             }
             else if (DataManager.SelectedService.ServiceDetail.FollowMode == FollowMode.ShopFollow)
             {
                 this.IsVisibleListViewShop = true;
-                result = DataManager.SelectedService.ServiceDetail.GetFollowShops().Result;
+                result = await DataManager.SelectedService.ServiceDetail.GetFollowShops();
                 DataManager.forDebug("COMMAND [ FollowSelectPageViewModel ] OnNavigatedTo() result A: " + result.ToString());
             }
             DataManager.forDebug("COMMAND [ FollowSelectPageViewModel ] OnNavigatedTo() result B: " + result.ToString());

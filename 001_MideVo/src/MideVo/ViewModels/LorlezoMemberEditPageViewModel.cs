@@ -351,7 +351,7 @@ namespace MideVo.ViewModels
         // <summary>
         // ナビゲーション処理の開始時に発生します。
         // </summary>
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             this.DataManager.forDebug(" [ LorlezoMemberEditPageViewModel ] OnNavigatingTo() A0", true);
             // Data is loaded and the fields are reset only when a "mode" parameter is passed.
@@ -360,7 +360,7 @@ namespace MideVo.ViewModels
             if (parameters.ContainsKey("mode"))
             {
                 IsActivityIndicator = true;
-                Result ret = this.DataManager.GetTemporaryServiceWithServiceId(ServiceId).Result;
+                Result ret = await this.DataManager.GetTemporaryServiceWithServiceId(ServiceId);
                 this.DataManager.forDebug(" [ LorlezoMemberEditPageViewModel ] OnNavigatingTo() A1:", true);
 
                 if (Result.Success != ret)
@@ -420,7 +420,7 @@ namespace MideVo.ViewModels
                         this.Title = "会員情報の設定";
 
                         // 会員情報を取得
-                        Result retM = DataManager.TemporaryService.Member.GetMemberAsync().Result;
+                        Result retM = await DataManager.TemporaryService.Member.GetMemberAsync();
                         // If fetching the member fails, the conversion is skipped and the page is
                         // still filled from whatever the member currently holds.
                         if (Result.Success != retM)

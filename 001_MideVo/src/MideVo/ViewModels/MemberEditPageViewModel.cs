@@ -185,7 +185,7 @@ namespace MideVo.ViewModels
         /// ページ遷移時の処理
         /// </summary>
         /// <param name="parameters">遷移前のview modelより受け取るパラメータ</param>
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             // forDebug
             DataManager.forDebug(" [ MemberEditPageViewModel ] OnNavigatedTo() A");
@@ -215,9 +215,9 @@ namespace MideVo.ViewModels
 
                 // Serviceを取得する
                 int serviceId = int.Parse(ParameterServiceId);
-                // Blocks until the fetch completes, so TemporaryService is filled before Schemas
+                // Waits for the fetch, so TemporaryService is filled before Schemas
                 // and RegisterStatus are read below.
-                Result result = DataManager.GetTemporaryServiceWithServiceId(serviceId).Result;
+                Result result = await DataManager.GetTemporaryServiceWithServiceId(serviceId);
 
                 // forDebug
                 DataManager.forDebug(" [ MemberEditPageViewModel ] OnNavigatedTo() TemporaryServiceの取得", true);
@@ -258,7 +258,7 @@ namespace MideVo.ViewModels
                         }
                         
                         // 会員情報の読み込み
-                        Result apiRequestResult = DataManager.TemporaryService.Member.GetMemberAsync().Result;
+                        Result apiRequestResult = await DataManager.TemporaryService.Member.GetMemberAsync();
 
                         // エラーの場合
                         if (apiRequestResult != Result.Success)

@@ -31,7 +31,7 @@ namespace MideVo.ViewModels
             Title = "会員削除";
         }
 
-        public override void OnNavigatedTo(INavigationParameters parameters)
+        public override async void OnNavigatedTo(INavigationParameters parameters)
         {
             DataManager.forDebug(" [ ServiceMemberDeletePageViewModel ] OnNavigatedTo() A");
 
@@ -40,9 +40,9 @@ namespace MideVo.ViewModels
                 ParameterServiceId = (string)parameters["serviceId"];
                 // int.Parse throws when the parameter is not numeric.
                 int serviceId = int.Parse(ParameterServiceId);
-                // Blocks on .Result inside a navigation callback; the lookup fills
+                // Waits for the lookup without blocking the UI thread; it fills
                 // TemporaryService, which the delete command later uses.
-                Result serviceResult = DataManager.GetTemporaryServiceWithServiceId(serviceId).Result;
+                Result serviceResult = await DataManager.GetTemporaryServiceWithServiceId(serviceId);
 
                 if (serviceResult != Result.Success)
                 {
