@@ -8,7 +8,7 @@ namespace MideVo.Views
     public partial class LorlezoPurchaseHistoryDetailPage : ContentPage
     {
         // 行テンプレートがスタイルとページを探す親要素（一覧、ページの順）
-        private sealed partial class ac
+        private sealed partial class ShopPurchaseItemTemplate
         {
             internal object[] parentValues;
         }
@@ -118,7 +118,7 @@ namespace MideVo.Views
 
             var shopList = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
             shopList.SetBinding(ListView.ItemsSourceProperty, "ShopHistoryInfos.PurchaseDetails");
-            shopList.ItemTemplate = new DataTemplate(new ac { parentValues = new object[] { shopList, this } }.LoadDataTemplate);
+            shopList.ItemTemplate = new DataTemplate(new ShopPurchaseItemTemplate { parentValues = new object[] { shopList, this } }.LoadDataTemplate);
 
             var shopTotals = new StackLayout { Spacing = 0, Margin = new Thickness(0, 6, 0, 10) };
             shopTotals.Children.Add(CreateTotalRow("商品点数", "ShopHistoryInfos.ItemTotal", "{0:#,0}点", "ShopHistoryInfos.HasValueItemTotal"));

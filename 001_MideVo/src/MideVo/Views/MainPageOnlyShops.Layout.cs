@@ -113,7 +113,7 @@ namespace MideVo.Views
             shopsList.SetBinding(ListView.ItemsSourceProperty, "DataManager.TemporaryService.ServiceDetail.ShopGroups");
             shopsList.GroupDisplayBinding = new Binding("GroupName");
             shopsList.ItemTemplate = LoadDataTemplate();
-            shopsList.GroupHeaderTemplate = new DataTemplate(new m { root = this, parentValues = new object[] { shopsList, this } }.LoadDataTemplate);
+            shopsList.GroupHeaderTemplate = new DataTemplate(new ShopGroupHeaderTemplate { root = this, parentValues = new object[] { shopsList, this } }.LoadDataTemplate);
             shopsLayout.Children.Add(shopsList);
 
             var shopsMapLayout = new Grid { RowSpacing = 0, ColumnSpacing = 0 };
@@ -206,7 +206,7 @@ namespace MideVo.Views
             var photoList = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
             photoList.SetBinding(IsVisibleProperty, "IsShopPhotoListVisible");
             photoList.SetBinding(ListView.ItemsSourceProperty, "SelectedShop.ShopThumbsnailPhotos");
-            photoList.ItemTemplate = new DataTemplate(new o { root = this, parentValues = new object[] { photoList, this } }.LoadDataTemplate);
+            photoList.ItemTemplate = new DataTemplate(new ShopPhotoRowTemplate { root = this, parentValues = new object[] { photoList, this } }.LoadDataTemplate);
             shopLayout.Children.Add(photoList);
 
             // 写真の表示（サムネイルのタップで開く）

@@ -5,11 +5,11 @@ namespace MideVo.Views
     public partial class MainPageOnlyShops : ContentPage
     {
         
-        private sealed class m
+        private sealed class ShopGroupHeaderTemplate
         {
             internal object[] parentValues;
             internal MainPageOnlyShops root;
-            public m()
+            public ShopGroupHeaderTemplate()
             {
             }
 
@@ -82,11 +82,11 @@ namespace MideVo.Views
             }
         }
 
-        private sealed class o
+        private sealed class ShopPhotoRowTemplate
         {
             internal object[] parentValues;
             internal MainPageOnlyShops root;
-            public o()
+            public ShopPhotoRowTemplate()
             {
             }
 

@@ -7,7 +7,7 @@ namespace MideVo.Views
     [XamlFilePath("Views/Lorlezo/LorlezoPurchaseHistoryDetailPage.xaml")]
     public partial class LorlezoPurchaseHistoryDetailPage : ContentPage
     {
-        private sealed partial class ac
+        private sealed partial class ShopPurchaseItemTemplate
         {
             /// <summary>
             /// Builds one purchased-line cell; a new cell and grid are created per call, so each
