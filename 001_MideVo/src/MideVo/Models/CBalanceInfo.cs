@@ -588,47 +588,47 @@ namespace MideVo.Models
         {
             var client = new CfHttpClientBalance();
             client.Parameter.ServiceId = serviceId;
-            var resTmp = await client.Get().ConfigureAwait(false);
+            var response = await client.Get().ConfigureAwait(false);
             // The response type is told apart by its runtime class name. On error, the derived
             // texts and lists are rebuilt from whatever values are already held, and the error
             // result is returned.
-            if (resTmp.GetType().Name == "ErrResponce")
+            if (response.GetType().Name == "ErrResponce")
             {
                 this.UpdateOtherInfo(rankType);
                 this.UpdateDetailList();
-                return ((ErrResponce)resTmp).result;
+                return ((ErrResponce)response).result;
             }
-            var res = (CBalanceRes)resTmp;
+            var res = (CBalanceRes)response;
 
-            var tmp = res.PointTypes;
+            var pointTypesRes = res.PointTypes;
             var pointTypes = new List<CPointType>();
             // Server items are copied into new objects. Each balance takes the point name and
             // expiry type of its parent point type.
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < pointTypesRes.Count; i++)
             {
-                var pt0 = tmp[i];
+                var pointTypeRes = pointTypesRes[i];
 
-                var tmp2 = pt0.Balances;
-                var tmp3 = new List<CBalance>();
-                for (int j = 0; j < tmp2.Count; j++)
+                var balancesRes = pointTypeRes.Balances;
+                var balances = new List<CBalance>();
+                for (int j = 0; j < balancesRes.Count; j++)
                 {
-                    var bl0 = tmp2[j];
+                    var balanceRes = balancesRes[j];
 
-                    var bl = new CBalance();
-                    bl.Expire = bl0.Expire;
-                    bl.Balance = bl0.Balance;
-                    bl.PointName = pt0.PointName;
-                    bl.ExpireType = pt0.ExpireType;
-                    tmp3.Add(bl);
+                    var balance = new CBalance();
+                    balance.Expire = balanceRes.Expire;
+                    balance.Balance = balanceRes.Balance;
+                    balance.PointName = pointTypeRes.PointName;
+                    balance.ExpireType = pointTypeRes.ExpireType;
+                    balances.Add(balance);
                 }
 
                 var pt = new CPointType();
-                pt.PointTypeId = pt0.PointTypeId;
-                pt.PointName = pt0.PointName;
-                pt.ExpireType = pt0.ExpireType;
-                pt.IsMainPoint = pt0.IsMainPoint;
-                pt.Balance = pt0.Balance;
-                pt.Balances = tmp3;
+                pt.PointTypeId = pointTypeRes.PointTypeId;
+                pt.PointName = pointTypeRes.PointName;
+                pt.ExpireType = pointTypeRes.ExpireType;
+                pt.IsMainPoint = pointTypeRes.IsMainPoint;
+                pt.Balance = pointTypeRes.Balance;
+                pt.Balances = balances;
 
                 pointTypes.Add(pt);
             }
