@@ -1535,7 +1535,7 @@ namespace MideVo.Models
             {
                 int serviceId = (int)AppConfig.SpecialServiceId;
              
-                var service = GetServiceFromAllServices((int)serviceId);
+                var service = GetServiceFromAllServices(serviceId);
 
                 var add = false;
                 // A ServiceId of -1 on the returned object is treated as "not in Services", so the
@@ -1566,7 +1566,7 @@ namespace MideVo.Models
                     var reqService = services[i];
                     int serviceId = reqService.ServiceId;
 
-                    var service = GetServiceFromAllServices((int)serviceId);
+                    var service = GetServiceFromAllServices(serviceId);
 
                     var add = false;
                     if (-1 == service.ServiceId)

@@ -481,7 +481,7 @@ namespace MideVo.Models
 			// ranking enabled replaces them.
 			for (int c = 0; c < 10; c++)
 			{
-				HeightOfRankInfos.Add(new GridLength(0));
+				HeightOfRankInfos.Add(HeightZero);
 			}
 		}
 

@@ -137,9 +137,9 @@ namespace MideVo.Models
 						
 					Pin pin = new Pin
                     {
-                        Tag = (int)shop.ShopId,
+                        Tag = shop.ShopId,
                         Label = shop.ShopName,
-                        Position = new Position((double)shop.Latitude, (double)shop.Longitude),
+                        Position = new Position(shop.Latitude, shop.Longitude),
                         Icon = BitmapDescriptorFactory.FromView(new BindingPinView("", imageSource)),
 
 					};

@@ -440,7 +440,7 @@ namespace MideVo.ViewModels
                     }
 
                     // 性別選択の初期値設定
-                    this.SelectedSex = DataManager.TemporaryService.Member.Schemas[2].AnswersText;
+                    this.SelectedSex = DataManager.TemporaryService.Member.Schemas[(int)FieldTarget.Gender].AnswersText;
 
                     // 誕生月選択の初期値設定
                     int year = DataManager.TemporaryService.Member.BirthYear;
@@ -461,26 +461,26 @@ namespace MideVo.ViewModels
                     int answerNoM0 = 0;
                     // A newsletter with no answer, or with a negative answer, is treated as 0,
                     // which means "受け取る". ChangeMailMagazine then stores it as a single answer.
-                    if (DataManager.TemporaryService.Member.Schemas[19].Answers.Count() > 0)
+                    if (DataManager.TemporaryService.Member.Schemas[(int)FieldTarget.SingleSelectionItem1].Answers.Count() > 0)
                     {
-                        answerNoM0 = DataManager.TemporaryService.Member.Schemas[19].Answers[0];
+                        answerNoM0 = DataManager.TemporaryService.Member.Schemas[(int)FieldTarget.SingleSelectionItem1].Answers[0];
                         if (0 > answerNoM0)
                         {
                             answerNoM0 = 0;
                         }
                     }
-                    ChangeMailMagazine(19, answerNoM0);
+                    ChangeMailMagazine((int)FieldTarget.SingleSelectionItem1, answerNoM0);
 
                     int answerNoM1 = 0;
-                    if (DataManager.TemporaryService.Member.Schemas[20].Answers.Count() > 0)
+                    if (DataManager.TemporaryService.Member.Schemas[(int)FieldTarget.SingleSelectionItem2].Answers.Count() > 0)
                     {
-                        answerNoM1 = DataManager.TemporaryService.Member.Schemas[20].Answers[0];
+                        answerNoM1 = DataManager.TemporaryService.Member.Schemas[(int)FieldTarget.SingleSelectionItem2].Answers[0];
                         if (0 > answerNoM1)
                         {
                             answerNoM1 = 0;
                         }
                     }
-                    ChangeMailMagazine(20, answerNoM1);
+                    ChangeMailMagazine((int)FieldTarget.SingleSelectionItem2, answerNoM1);
                 }
                 // The indicator is cleared on both the error and the success path. The mode check
                 // is the only way to skip it.
@@ -500,7 +500,7 @@ namespace MideVo.ViewModels
             ImageSource imagesource0B = "checkmark1.png";
             ImageSource imagesource1B = "checkmark0.png";
 
-            fieldTarget = 19;
+            fieldTarget = (int)FieldTarget.SingleSelectionItem1;
             CSchema schemaA = DataManager.TemporaryService.Member.Schemas[fieldTarget];
             // The second mark is checked only when there is exactly one answer and it equals 1.
             // Any other state checks the first mark.
@@ -517,7 +517,7 @@ namespace MideVo.ViewModels
             CheckMarkImageSourceA1 = imagesource0A;
             CheckMarkImageSourceA2 = imagesource1A;
 
-            fieldTarget = 20;
+            fieldTarget = (int)FieldTarget.SingleSelectionItem2;
             CSchema schemaB = DataManager.TemporaryService.Member.Schemas[fieldTarget];
             if (1 == schemaB.Answers.Count())
             {
@@ -667,7 +667,7 @@ namespace MideVo.ViewModels
             this.DataManager.forDebug("COMMAND [ LorlezoMemberEditPageViewModel ] CTapSelectionMailMagazine0() answerNo : " + p, false);
             int answerNo = int.Parse(p);
 
-            int fieldTarget = 19;
+            int fieldTarget = (int)FieldTarget.SingleSelectionItem1;
 
             ChangeMailMagazine(fieldTarget, answerNo);
         }
@@ -680,7 +680,7 @@ namespace MideVo.ViewModels
             this.DataManager.forDebug("COMMAND [ LorlezoMemberEditPageViewModel ] CTapSelectionMailMagazine1() answerNo : " + p, false);
             int answerNo = int.Parse(p);
 
-            int fieldTarget = 20;
+            int fieldTarget = (int)FieldTarget.SingleSelectionItem2;
 
             ChangeMailMagazine(fieldTarget, answerNo);
         }
