@@ -18,7 +18,7 @@ namespace MideVo.ApiServer
             void C(string method, string path, bool anonymous, Func<Call, object> answer) => Call.Map(app, store, method, path, anonymous, true, answer);
 
             //---------------
-            // users and sign-in (A1-A5, A31-A34)
+            // users and sign-in
             //---------------
             C("POST", "/c/User/", true, c =>
             {
@@ -123,7 +123,7 @@ namespace MideVo.ApiServer
             });
 
             //---------------
-            // services and cards (A6-A9)
+            // services and cards
             //---------------
             C("GET", "/c/Services/", false, c => c.S.Services.Where(s => c.Lists(s) && c.S.Member(c.User, s.ServiceId) != null).Select(s => ServiceRes(c, s)).ToList());
             C("GET", "/c/Services/{id:int}/", true, c =>
@@ -149,7 +149,7 @@ namespace MideVo.ApiServer
             });
 
             //---------------
-            // members (A10-A13)
+            // members
             //---------------
             C("POST", "/c/Member/", false, c =>
             {
@@ -248,7 +248,7 @@ namespace MideVo.ApiServer
             });
 
             //---------------
-            // follows (A16-A19)
+            // follows
             //---------------
             C("GET", "/c/Categories/", false, c =>
             {
@@ -278,7 +278,7 @@ namespace MideVo.ApiServer
             });
 
             //---------------
-            // news and coupons (A20-A25)
+            // news and coupons
             //---------------
             C("GET", "/c/PublicNews/", true, c => PublicArticles(c, false));
             C("GET", "/c/PublicCoupons/", true, c => PublicArticles(c, true));
@@ -309,7 +309,7 @@ namespace MideVo.ApiServer
             C("GET", "/c/CouponUses/", false, c => new CCouponUsesGetRes { CouponUses = c.S.Member(c.User, c.QI("ServiceId"))?.CouponUses.ToList() ?? new List<CCouponUseRes>() });
 
             //---------------
-            // popups and blogs (A26-A28)
+            // popups and blogs
             //---------------
             C("GET", "/c/Popups/", false, c => c.S.Popups.Where(p => p.ServiceId == c.QI("ServiceId") && p.Expire > c.Now).Select(Call.As<CPopupGetRes>).ToList());
             C("GET", "/c/Blogs/", false, c =>
@@ -329,7 +329,7 @@ namespace MideVo.ApiServer
             });
 
             //---------------
-            // points, barcode, clock (A14, A15, A29, A30)
+            // points, barcode, clock
             //---------------
             C("GET", "/c/Balance/", false, c =>
             {
@@ -378,7 +378,7 @@ namespace MideVo.ApiServer
             C("GET", "/c/NowDateTime/", true, c => new CNowDateTimeGetRes { Now = c.Now });
 
             //---------------
-            // purchase history (A35, A36): the member comes from the token and the app
+            // purchase history: the member comes from the token and the app
             //---------------
             C("GET", "/c/DorrenorPurchaseHistoryShop/", false, c =>
             {
