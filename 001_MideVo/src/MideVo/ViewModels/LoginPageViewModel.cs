@@ -204,25 +204,25 @@ namespace MideVo.ViewModels
             await DataManager.SaveAsync();
 
             // V1ユーザー引き継ぎ処理
-            Prism.Commands.DelegateCommand moveToNext_ = CommandUnknown;
+            Prism.Commands.DelegateCommand nextPageCommand = CommandUnknown;
             // V1 members go to the V1 guide ID page and everyone else goes to the main page. The
             // initial CommandUnknown is always replaced.
             if (DataManager.User.IsFromV1 == FenmeTra.IsFromV1.FromV1)
             {
-                moveToNext_ = CommandMoveToGuideIdFromV1Page;
+                nextPageCommand = CommandMoveToGuideIdFromV1Page;
             }
             else
             {
-                moveToNext_ = CommandMoveToMainPage;
+                nextPageCommand = CommandMoveToMainPage;
             }
             // 画面遷移
-            if (moveToNext_.CanExecute())
+            if (nextPageCommand.CanExecute())
             {
                 // Runs only if CanExecute returned true. Otherwise the user stays on the login
                 // screen and sees no message.
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                 {
-                    moveToNext_.Execute();
+                    nextPageCommand.Execute();
                 });
             }
         }
@@ -249,10 +249,9 @@ namespace MideVo.ViewModels
             await DataManager.SaveAsync();
 
             // 画面遷移
-            Prism.Commands.DelegateCommand moveToNext_ = CommandMoveToGuideIdPage;
-            if (moveToNext_.CanExecute())
+            if (CommandMoveToGuideIdPage.CanExecute())
             {
-                moveToNext_.Execute();
+                CommandMoveToGuideIdPage.Execute();
             }
         }
         /// <summary>
