@@ -95,7 +95,7 @@ namespace MideVo.ViewModels
                 IsActivityIndicator = false;
 
                 // Android always continues with false and skips the location check that iOS makes.
-                if (Xamarin.Forms.Device.RuntimePlatform == "Android")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.Android)
                 {
                     await ChangeSelectedService(false);
                 }

@@ -10,7 +10,7 @@ namespace MideVo.Views
         {
             InitializeComponent();
 
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 //PC画面にするため、ナビゲーションを消す
                 NavigationPage.SetHasNavigationBar(this, false);

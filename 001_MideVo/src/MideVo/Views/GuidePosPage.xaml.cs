@@ -10,7 +10,7 @@ namespace MideVo.Views
         {
             InitializeComponent();
 
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 // On Android the native bar is hidden; the page's first grid row draws its own.
                 NavigationPage.SetHasNavigationBar(this, false);

@@ -10,7 +10,7 @@ namespace MideVo.Views
 		{
 			InitializeComponent ();
 			// Android hides the native bar; the XAML's top row draws its own.
-			if(Device.RuntimePlatform == "Android")
+			if(Device.RuntimePlatform == Device.Android)
 			{
 				NavigationPage.SetHasNavigationBar(this, false);
 			}

@@ -13,7 +13,7 @@ namespace MideVo.Views
             InitializeComponent();
 
             // AndroidもNavigationPageを使っているのでNavigationBarを隠す
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 // The page draws its own NavigationBarNormal in the top row, so Android would
                 // otherwise show two bars.

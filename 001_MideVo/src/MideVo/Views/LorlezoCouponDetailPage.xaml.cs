@@ -11,9 +11,8 @@ namespace MideVo.Views
             // InitializeComponent must run first so the page exists before navigation settings are
             // applied.
             this.InitializeComponent();
-            // The string comparison matches Device.Android; other platforms keep the navigation
-            // bar.
-            if (Device.RuntimePlatform == "Android")
+            // Other platforms keep the navigation bar.
+            if (Device.RuntimePlatform == Device.Android)
             {
                 NavigationPage.SetHasNavigationBar(this, false);
             }

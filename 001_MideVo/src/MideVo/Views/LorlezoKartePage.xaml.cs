@@ -8,8 +8,8 @@ namespace MideVo.Views
 		{
 			InitializeComponent();
 
-			// Compared as a literal string; other platforms keep the navigation bar.
-			if(Device.RuntimePlatform == "Android")
+			// Other platforms keep the navigation bar.
+			if(Device.RuntimePlatform == Device.Android)
 			{
 				NavigationPage.SetHasNavigationBar(this, false);
 			}

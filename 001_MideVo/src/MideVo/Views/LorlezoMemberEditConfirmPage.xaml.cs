@@ -8,7 +8,7 @@ namespace MideVo.Views
         public LorlezoMemberEditConfirmPage()
         {
             InitializeComponent();
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 // On Android, only the NavigationBarNormal in the XAML's top row shows.
                 NavigationPage.SetHasNavigationBar(this, false);

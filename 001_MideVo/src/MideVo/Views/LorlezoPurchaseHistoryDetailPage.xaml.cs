@@ -9,7 +9,7 @@ namespace MideVo.Views
             // Must run first so XAML-defined elements exist before page settings are applied.
             InitializeComponent();
 
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 // Only Android hides the navigation bar; other platforms keep it shown for this
                 // page.

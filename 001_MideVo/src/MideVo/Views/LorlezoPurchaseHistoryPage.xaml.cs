@@ -17,7 +17,7 @@ namespace MideVo.Views
 
 			// iOSスタイル(丸)の「＜」を「＜_キャンペーン」にしたときに
 			// 「＜_」部分のみタップで前画面に戻ってしまわないように、navigationBarの無いAndroidのみ隠す
-			if( Device.RuntimePlatform == "Android")
+			if( Device.RuntimePlatform == Device.Android)
 				NavigationPage.SetHasNavigationBar(this, false);
 		}
 	}

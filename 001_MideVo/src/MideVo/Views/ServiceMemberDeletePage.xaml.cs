@@ -19,7 +19,7 @@ namespace MideVo.Views
 
             // On Android the native navigation bar is hidden, leaving only the custom bar drawn in
             // the XAML.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 NavigationPage.SetHasNavigationBar(this, false);
             }
