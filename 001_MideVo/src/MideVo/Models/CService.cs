@@ -236,9 +236,9 @@ namespace MideVo.Models
 
         public async System.Threading.Tasks.Task<Result> GetServiceDetail()
         {
-            // Because of ConfigureAwait(false), the steps after this await may run off the UI
-            // thread while they raise property-change notifications.
-            Result result = await ServiceDetail.GetServiceDetail(JsonFilename).ConfigureAwait(false);
+            // The steps after this await resume on the caller's context, so property-change
+            // notifications are raised there.
+            Result result = await ServiceDetail.GetServiceDetail(JsonFilename);
 
             // Schemas are applied only after the detail has loaded, and this runs even when the
             // result is not a success.
@@ -272,7 +272,7 @@ namespace MideVo.Models
             }
 
             CfHttpClientServices services = new CfHttpClientServices();
-            object response = await services.Get(serviceId.ToString()).ConfigureAwait(false);
+            object response = await services.Get(serviceId.ToString());
 
             // Errors are recognised by the runtime type name of the response. Any other type is
             // cast to CServiceRes.
