@@ -42,7 +42,7 @@ namespace MideVo.Models
                 history.Parameter.Page = this.NextPage;
             }
 
-            object response = await history.Get().ConfigureAwait(false);
+            object response = await history.Get();
             if (response.GetType().Name == "ErrResponce")
             {
                 return ((ErrResponce)response).result;

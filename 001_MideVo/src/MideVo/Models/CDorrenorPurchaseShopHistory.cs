@@ -47,7 +47,7 @@ namespace MideVo.Models
                 goods.Parameter.Page = this.NextPage;
             }
 
-            object response = await goods.Get().ConfigureAwait(false);
+            object response = await goods.Get();
 
             // The response type is identified by its type name. Any other type is cast to the
             // success response below, and that cast throws if the type does not match.
