@@ -66,8 +66,8 @@ namespace MideVo.ViewModels
         }
 
         /// <summary>
-        /// Waits for the follow list without blocking the UI thread; a FollowMode other than the two handled leaves result at Success with
-        /// neither list shown.
+        /// Waits for the follow list without blocking the UI thread; a FollowMode other than the two
+        /// handled leaves result at Success with neither list shown.
         /// </summary>
         public override async void OnNavigatedTo(INavigationParameters parameters)
         {
