@@ -185,7 +185,8 @@ namespace MideVo.ViewModels
 
             //地図の再描画
             MapManager = new Models.MapManager(shopGroups);
-            // Copies the new manager's pins into the bound Pins collection.
+            // Replaces the bound Pins with the new manager's pins.
+            Pins.Clear();
             foreach (var pin in MapManager.Pins)
             {
                 Pins.Add(pin);
